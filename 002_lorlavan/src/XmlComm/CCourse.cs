@@ -1,0 +1,51 @@
+using System.Xml;
+
+namespace lorlavan.src.XmlComm {
+    public class CCourse : CResponseObject {
+        private string mLang;
+        private string mType;
+        private bool mBlind;
+        private bool mZavys;
+
+        public string lang {
+            get {
+                return mLang;
+            }
+            set {
+                mLang = value;
+            }
+        }
+
+        public string type {
+            get {
+                return mType;
+            }
+            set {
+                mType = value;
+            }
+        }
+        public bool pBlind {
+            get {
+                return mBlind;
+            }
+            set {
+                mBlind = value;
+            }
+        }
+        public bool pZavys {
+            get {
+                return mZavys;
+            }
+        }
+
+        public override void LoadFromElement(XmlElement element) {
+            // Bit flags: 1 sets pBlind, 2 sets pZavys, so 3 sets both. A missing attribute gives
+            // an empty string and int.Parse throws.
+            int dce = int.Parse(element.GetAttribute("design-module-editable"));
+            mBlind = (dce & 1) != 0;
+            mZavys = (dce & 2) != 0;
+            mLang = element.GetAttribute("lang");
+            mType = element.GetAttribute("type");
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace lorlavan.src.XmlComm
+{
+	public interface IActionSender
+	{
+		void Send();
+	}
+}
