@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Linq;
 using my.utils;
 using SLF;
+using SLF.Algorithm;
 // ---------------------------------------------------------------------------
 
 namespace CytaRen.CompareEngine
@@ -566,8 +567,8 @@ namespace CytaRen.CompareEngine
                     for (int _i = 0; _i < _substr.pLength; ++_i)
                     {
                         // Assign new unique link for every placed suspicios word
-                        int _sourceIndex = _subseg.pSourceStart + _i;
-                        int _targetIndex = _subseg.pTargetStart + _i;
+                        int _sourceIndex = _subseg.pSourceStart + _substr.pSourceStart + _i;
+                        int _targetIndex = _subseg.pTargetStart + _substr.pTargetStart + _i;
                         mSourceWordList[_sourceIndex].Sync(mTargetWordList[_targetIndex], ESyncType.Similar);
                     }
                 }

@@ -166,7 +166,7 @@ namespace CytaRen.CompareEngine
             else
                 pErrorCount = DoCrossCheck(false, countSeparateErrors);
                 
-            pErrorCountingStyle = countSeparateErrors ? EErrorCounting.Separate : EErrorCounting.Connected;            
+            pErrorCountingStyle = countSeparateErrors ? EErrorCounting.Separate : EErrorCounting.Merge;            
             CVisualizer.VisualizeInRTB(pSegmentList, pSourceRTB, pTargetRTB);
             EvaluateCompleteness();
         }
@@ -214,11 +214,11 @@ namespace CytaRen.CompareEngine
             foreach (CTextSegment segment in pSegmentList)
             {
                 segment.DoCrossCheck();
-                errorCount += segment.GetErrorCount(countSeparateErrors ? EErrorCounting.Separate : EErrorCounting.Connected);
+                errorCount += segment.GetErrorCount(countSeparateErrors ? EErrorCounting.Separate : EErrorCounting.Merge);
             }
 
             pErrorCount = errorCount;
-            pErrorCountingStyle = countSeparateErrors ? EErrorCounting.Separate : EErrorCounting.Connected;
+            pErrorCountingStyle = countSeparateErrors ? EErrorCounting.Separate : EErrorCounting.Merge;
             CVisualizer.VisualizeInRTB(pSegmentList, pSourceRTB, pTargetRTB);            
             EvaluateCompleteness();
         }
@@ -240,7 +240,7 @@ namespace CytaRen.CompareEngine
                     if (i == pSegmentList.Count - 1)
                         segment.RemoveLastError();
 
-                errorCount += segment.GetErrorCount(countSeparateErrors ? EErrorCounting.Separate : EErrorCounting.Connected);
+                errorCount += segment.GetErrorCount(countSeparateErrors ? EErrorCounting.Separate : EErrorCounting.Merge);
             }
 
             return errorCount;

@@ -7,12 +7,6 @@ using System.Drawing;
 
 namespace CytaRen.CompareEngine
 {
-	public enum EDirection
-	{
-		Left,
-		Right
-	}
-
 	public static class HelpUtils
 	{
 		/// <summary>
