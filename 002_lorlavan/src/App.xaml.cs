@@ -4,7 +4,6 @@ using System.Management;
 using System.Windows;
 using lorlavan.src;
 using lorlavan.src.Dialogs;
-using lorlavan.src.Utils;
 using SLF;
 using System.Windows.Threading;
 
@@ -30,6 +29,8 @@ namespace lorlavan
 
             EvenLogger.VerboseLevel = 2;
             EvenLogger.InitializeLog(dumpWriter1);
+            LogOSVersion();
+            LogMemory();
         }        
         /// <summary>
         /// Joins directory and name with one backslash. A null or empty logDir falls back to the
@@ -89,7 +90,7 @@ namespace lorlavan
         /// </summary>
         protected void LogMemory()
         {
-            CXValue value;
+            CXValue value = new CXValue();
             value.longValue = GC.GetTotalMemory(false);
 
             EvenLogger.LogEvent(EvenLogger.EVEN_TYPE.INFORMATION, EvenLogger.EVEN_CLASS.OS, EvenLogger.EVEN_ID.VAL, EvenLogger.EVEN_INFO_SUBJECT.TOTALMEMORY, EvenLogger.TYPE_VALUE_LONG, value);

@@ -61,5 +61,62 @@ namespace lorlavan.src
         internal const int INFO_PANEL_FONTSIZE_BLIND = 9;
         internal const int DEFAULT_VAL_PERFORMANCE = 150;
         internal const int PROGRESSBAR_DOG_YEAR = 13;
+        internal const string TMP_USER = "temporary";
+        /// <summary>
+        /// Version "251" and its rough form "25" (251 -> 25); both are parsed as numbers.
+        /// </summary>
+        internal const string ZAVVY_VERSION = "251";
+        internal const string ZAVVY_ROUGH_VERSION = "25";
+        /// <summary>
+        /// Process name without version, for the second-instance check.
+        /// </summary>
+        internal const string ZAVVY_NO_VERSION_NAME = "lorlavan";
+        internal const string ZAVVY_ACTION_UNKNOWN = "unknown";
+        internal const string ZAVVY_ACTION_REQUEST = "request";
+        internal const string ZAVVY_ERR_EXERCISE = "exercise";
+        internal const string ZAVVY_DOWNLOAD_AUTO = "auto";
+        internal const string ZAVVY_ITEM_DOG_YEAR = "dogyear";
+        internal const string ZAVVY_OPTION_CONFIRM_UPDATE = "CONFIRM_UPDATE";
+        internal const string MESSAGE_MODE_STANDARD = "standard";
+        internal const string MESSAGE_MODE_STANDARD_SYNC = "standard_sync";
+        /// <summary>
+        /// Bit of the courses window among the windows the blind control drives.
+        /// </summary>
+        internal const int BLIND_CONTROL_VVYUKA_COURSES = 1;
+        internal const double BUTTON_NORMAL_OPACITY = 0.5;
+        internal const string DIR_SVYUKA_lower = "svyuka";
+        internal const string DIR_SVYUKA_upper = "SVYUKA";
+        internal const string DIR_SVYUKA_text = "Svyuka";
+        internal const string FILENAME_XMLWRONGWORD = "wrongword.xml";
+        /// <summary>
+        /// Colours of the course list and the records labels, for BrushConverter.
+        /// </summary>
+        internal const string LIST_COURSE_FACE_NORMAL = "#000000";
+        internal const string LIST_COURSE_FACE_OPEN = "#1E90FF";
+        internal const string LIST_COURSE_FACE_DIVIDER = "#808080";
+        internal const string RECORDS_BUTTON_FOREGROUND = "#1E90FF";
+        internal const string RECORDS_BUTTON_BACKGROUND = "#000000";
+        internal const string MSG_KEY1_CONTINUE = "Pro pokracovani stisknete 1";
+        /// <summary>
+        /// Lesson numbers, each followed by a comma, before which a TEST divider is listed.
+        /// </summary>
+        internal const string NO_LESSONS_DIVIDER = "10,20,30,";
+        /// <summary>
+        /// GetKeyStrokesCount weights in tenths of a keystroke: per character of the longest line
+        /// and per marker.
+        /// </summary>
+        internal const double SUPER_STANDARD_CHR_LINE = 10;
+        internal const double SUPER_NONSTD_CHR_LINE = 15;
+        /// <summary>
+        /// One character each that stands in the statistics for MARK_NBPS, MARK_NBPS_NOSPACE and
+        /// the two newline marks.
+        /// </summary>
+        internal const string SUPER_REPSPACE_IN_STATISTIC = " ";
+        internal const string SUPER_REPNOSPACE_IN_STATISTIC = "|";
+        internal const string SUPER_REPNEWLINE_IN_STATISTIC = "\u00B6";
+        /// <summary>
+        /// The old view names the progress bars "mProgressBarN" instead of "ProgressBarN".
+        /// </summary>
+        internal static bool gOldView = false;
     }
 }

@@ -112,6 +112,35 @@ namespace lorlavan
         {
         }
 
+        /// <summary>
+        /// Reapplies the texts of the current language.
+        /// </summary>
+        public void Refresh()
+        {
+            cProgressControl1.SetTexts();
+        }
+
+        /// <summary>
+        /// Enables the panel again once the lesson has no step left.
+        /// </summary>
+        public void EnableIt()
+        {
+            IsEnabled = true;
+        }
+
+        /// <summary>
+        /// An enabled panel lets the window close; while it is disabled (a lesson runs) the user
+        /// is asked first.
+        /// </summary>
+        public bool CanCloseWindow()
+        {
+            if (IsEnabled)
+                return true;
+            src.Dialogs.CQuestionWindow question = new src.Dialogs.CQuestionWindow(language.CLanguage.Get().GetString("lesson_close_question")) { Owner = Window.GetWindow(this) };
+            question.ShowDialog();
+            return question.GetResult();
+        }
+
 
         void mInstructions_Loaded(object sender, RoutedEventArgs e)
         {

@@ -14,7 +14,7 @@ namespace lorlavan.src
         {           
             try
             {
-                CCustomWebBrowser wb = new CCustomWebBrowser() { ShowInTaskbar = false, Owner = ownerWindow };
+                CBrowserWindow wb = new CBrowserWindow() { ShowInTaskbar = false, Owner = ownerWindow };
                 wb.Show(url);
             }
             catch (Exception e)

@@ -27,7 +27,7 @@ namespace lorlavan.src
                 // if xml is empty - default value is returned
                 var xmlStream = new MemoryStream(Encoding.UTF8.GetBytes(xml));
 
-                var reader = XmlReader.Create(xmlStream, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null });
+                var reader = XmlReader.Create(new StringReader(xml), new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null });
 
                 objT = (T)serializer.Deserialize(reader);
 

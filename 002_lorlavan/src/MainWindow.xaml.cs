@@ -3,6 +3,7 @@
 namespace lorlavan
 {
     using System;
+    using System.Data;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
@@ -83,6 +84,33 @@ namespace lorlavan
             // Set last, so pInitialized stays false if any earlier step throws.
             mInitialized = true;
         }
+
+        /// <summary>
+        /// Logs in the user of a CUsers.GetUsers() record and shows the name in the info panel.
+        /// </summary>
+        public void InitUser(string user)
+        {
+            src.CUser record = new src.CUser();
+            record.LoadUser(user, src.CUsers.mGrade);
+            src.CUserController.Login(record.mUserName);
+            mInfoPanel1.cProgressControl1.SetName(CUserData.Instance().UserFirstName + " " + CUserData.Instance().UserLastName);
+        }
+
+        /// <summary>
+        /// Shows the lesson of a transcript: panel takes the place of the info panel and gets the
+        /// lesson's number and text.
+        /// </summary>
+        public void InitLesson(src.CStundenDescriber describer, CInfoPanel panel, object extra)
+        {
+            int index = mGrid.Children.IndexOf(mInfoPanel1);
+            mGrid.Children.RemoveAt(index);
+            Grid.SetRow(panel, 1);
+            mGrid.Children.Insert(index, panel);
+            mInfoPanel1 = panel;
+            panel.SetWindow(this);
+            panel.InitInstructions(describer.pText);
+            panel.cProgressControl1.SetLessonNumber(describer.pLessonNumber);
+        }
         #endregion
 
         #region Event Handlers
@@ -146,6 +174,8 @@ namespace lorlavan
         private void menuChangePassword_Click(object sender, RoutedEventArgs e)
         {
             FLog.Log(this, "CMainWindow.menuChangePassword_Click");
+
+            new src.Dialogs.CPasswordWindow { Owner = this }.ShowDialog();
         }
 
         private void menuLogOut_Click(object sender, RoutedEventArgs e)
@@ -161,7 +191,10 @@ namespace lorlavan
                 MessageBoxResult.No);
 
             if (result == MessageBoxResult.Yes)
+            {
+                src.CUserController.Logout();
                 LoadByContent("log_in");
+            }
         }
 
         private void menuChangeCourse_Click(object sender, RoutedEventArgs e)

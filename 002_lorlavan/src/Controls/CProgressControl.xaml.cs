@@ -177,6 +177,14 @@ namespace lorlavan.src.Controls
             }
         }
 
+        /// <summary>
+        /// Puts text in place of the progress value; "" clears it.
+        /// </summary>
+        public void SetProgressText(string text)
+        {
+            mProgressVal.Content = text;
+        }
+
         public void SetName(string name)
         {
             mProgressName.Content = name;

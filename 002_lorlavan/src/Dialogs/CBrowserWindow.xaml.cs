@@ -24,6 +24,14 @@ namespace lorlavan.src.Dialogs
             InitializeComponent();
         }
 
+        /// <summary>
+        /// Shows the window at url; navigation happens on Loaded as with the url constructor.
+        /// </summary>
+        public void Show(string url) {
+            this.mUrl = url;
+            this.Show();
+        }
+
         private void Window_Loaded(object sender, RoutedEventArgs e) {
             // Navigation waits until Loaded, when the hosted browser is in place.
             this.mBrowser.Navigate(this.mUrl);
@@ -36,6 +44,7 @@ namespace lorlavan.src.Dialogs
 
         private void mButtonPrint_Click(object sender, RoutedEventArgs e)
         {
+            this.mBrowser.ShowPrintDialog();
         }
     }
 }

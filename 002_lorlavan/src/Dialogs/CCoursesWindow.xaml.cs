@@ -11,7 +11,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Media.Effects;
 using lorlavan.src.Controls;
 using lorlavan.src.XmlComm;
-using BrinenixCompareComponent;
 
 namespace lorlavan.src.Dialogs
 {
@@ -19,7 +18,7 @@ namespace lorlavan.src.Dialogs
     {
         private Storyboard mStoryboard;
         private Storyboard mStoryboardButton;
-        private List<CMessages> mMessages;
+        private List<CMessage> mMessages;
         private bool mNecessaryUpdate;
 
         /// <summary>
@@ -92,7 +91,7 @@ namespace lorlavan.src.Dialogs
             else
             {
                 // mMessages are always processed first
-                mMessages = messages != null ? messages.Messages : new List<CMessages>();
+                mMessages = messages != null ? messages.Messages : new List<CMessage>();
 
                 CheckMinVersion();
 
@@ -496,7 +495,7 @@ namespace lorlavan.src.Dialogs
                 }
             }
 
-            mMessages = new List<CMessages>();
+            mMessages = new List<CMessage>();
         }
         /// <summary>
         /// Syncs messages, discarding the result, then loads the user's courses. If courses exist,
@@ -557,6 +556,7 @@ namespace lorlavan.src.Dialogs
 
                 CDataGraphControler gc = CProgressData.Instance().DataGraphControler();
 
+                mCanvasPhone.Visibility = Visibility.Visible;
                 gc.Draw(mCanvasPhone);
 
                 MessageBoxResult result = MessageBox.Show(CStrResources.GetString(@"lgf017"), "Courses already downloaded", MessageBoxButton.YesNo);

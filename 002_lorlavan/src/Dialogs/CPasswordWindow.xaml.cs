@@ -36,12 +36,12 @@ namespace lorlavan.src.Dialogs
         }
 
         public void SetTexts() {
-            this.mLabelPassNew.Content = CLanguage.Get().GetString("password_new");
-            this.mLabelPassNew2.Content = CLanguage.Get().GetString("password_new_again");
-            this.mLabelPassOld.Content = CLanguage.Get().GetString("password_old_required");
-            this.mButtonOk.Content = CLanguage.Get().GetString("ok");
+            this.mLabelPassNew.Content = lorlavan.language.CLanguage.Get().GetString("password_new");
+            this.mLabelPassNew2.Content = lorlavan.language.CLanguage.Get().GetString("password_new_again");
+            this.mLabelPassOld.Content = lorlavan.language.CLanguage.Get().GetString("password_old_required");
+            this.mButtonOk.Content = lorlavan.language.CLanguage.Get().GetString("ok");
 
-            this.mButtonChangePassword.Content = CLanguage.Get().GetString("Zmen heslo");
+            this.mButtonChangePassword.Content = lorlavan.language.CLanguage.Get().GetString("Zmen heslo");
         }
 
         private void mButtonChangePassword_Click(object sender, RoutedEventArgs e)
@@ -53,17 +53,18 @@ namespace lorlavan.src.Dialogs
                 // The new value is encrypted before it is stored, and Save writes it out.
                 LorlaVan.mSettings.SetSetting("Password", CSecurity.get().Encrypt(this.mPasswordBoxNew.Password),true);
                 LorlaVan.mSettings.Save();
-                this.mLabelMsg.Content = CLanguage.Get().GetString("password_changed");
+                this.mLabelMsg.Content = lorlavan.language.CLanguage.Get().GetString("password_changed");
             }
             else {
                 // The same message is shown for a wrong old password and for new entries that
                 // differ.
-                this.mLabelMsg.Content = CLanguage.Get().GetString("password_distinct");
+                this.mLabelMsg.Content = lorlavan.language.CLanguage.Get().GetString("password_distinct");
             }
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
+            SetTexts();
             this.mPasswordBoxOld.Focus();
         }
     }

@@ -1,4 +1,6 @@
 using System.IO;
+using System.Net;
+using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -107,8 +109,29 @@ namespace lorlavan.src.Dialogs
             return result;
         }
 
+        /// <summary>
+        /// The records are the Param children of the answer (name, value), best first; they are
+        /// written as an HTML table and shown in the browser window. Without an answer nothing is
+        /// shown.
+        /// </summary>
         private bool PrepareHtmlRecord(XmlElement rootElement)
         {            
+            if (rootElement == null)
+            {
+                return false;
+            }
+
+            var html = new StringBuilder(@"<html><head><meta charset=""utf-8""></head><body><h1>" + WebUtility.HtmlEncode(labelRecords.Content as string) + "</h1><table>");
+
+            foreach (XmlElement param in rootElement.GetElementsByTagName("Param"))
+            {
+                html.Append("<tr><td>" + WebUtility.HtmlEncode(param.GetAttribute("name")) + "</td><td>" + WebUtility.HtmlEncode(param.InnerText) + "</td></tr>");
+            }
+            html.Append("</table></body></html>");
+
+            string file = CDirectories.FILES + @"records.html";
+            File.WriteAllText(file, html.ToString());
+            new CBrowserWindow(file) { Owner = this }.ShowDialog();
 
             return true;
         }

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using lorlavan.src.Controls;
 using lorlavan.src.Engine;
+using lorlavan.src.XmlComm;
 
 namespace lorlavan.src.Dialogs {
     /// <summary>

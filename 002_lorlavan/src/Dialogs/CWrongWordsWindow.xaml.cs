@@ -46,6 +46,9 @@ namespace lorlavan.src.Dialogs
         }
         private void cWinFormsRTB1_Loaded(object sender, RoutedEventArgs e)
         {
+            // One wrong word per row.
+            if (mWrongWords != null)
+                cWinFormsRTB1.Init(mWrongWords);
         }
     }
 }

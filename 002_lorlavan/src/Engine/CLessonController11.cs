@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Collections.Generic;
 using lorlavan.src.Controls;
+using lorlavan.src.XmlComm;
 
 namespace lorlavan.src.Engine {
     public class CLessonController11 : CLessonController {

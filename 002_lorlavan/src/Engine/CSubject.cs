@@ -1,5 +1,7 @@
 #pragma warning disable 1591
 
+using lorlavan.src.XmlComm;
+
 namespace lorlavan.src.Engine
 {
     /// <summary>

@@ -17,6 +17,15 @@ namespace lorlavan.src.XmlComm
         private EActionType mType;
         private CXmlActionActionParams mParams;    
 
+        /// <summary>
+        /// Result of the action as a lesson action, and the key presses of its template; not sent.
+        /// </summary>
+        [XmlIgnore]
+        public int mResult;
+
+        [XmlIgnore]
+        public CActionTemplate mTmpl;
+
         public string Data
         {
             get
@@ -54,6 +63,11 @@ namespace lorlavan.src.XmlComm
                 mParams = value;
             }
         }
+    }
+
+    public class CActionTemplate
+    {
+        public int mKeyPress;
     }
 
     /// <summary>

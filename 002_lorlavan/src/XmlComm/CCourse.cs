@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Xml;
 
 namespace lorlavan.src.XmlComm {
@@ -6,6 +7,24 @@ namespace lorlavan.src.XmlComm {
         private string mType;
         private bool mBlind;
         private bool mZavys;
+        private string mName;
+        private string mCategory;
+        private List<CLesson> mItems = new List<CLesson>();
+
+        public string Name {
+            get { return mName; }
+        }
+
+        public string Category {
+            get { return mCategory; }
+        }
+
+        /// <summary>
+        /// Lessons of the course, from its lesson child elements in their order.
+        /// </summary>
+        public List<CLesson> Items {
+            get { return mItems; }
+        }
 
         public string lang {
             get {
@@ -46,6 +65,12 @@ namespace lorlavan.src.XmlComm {
             mZavys = (dce & 2) != 0;
             mLang = element.GetAttribute("lang");
             mType = element.GetAttribute("type");
+            mName = element.GetAttribute("name");
+            mCategory = element.GetAttribute("category");
+
+            foreach (XmlElement lesson in element.GetElementsByTagName("lesson")) {
+                mItems.Add(new CLesson { Name = lesson.GetAttribute("name") });
+            }
         }
     }
 }

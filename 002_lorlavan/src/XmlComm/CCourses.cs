@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
@@ -5,6 +6,13 @@ using System.Xml;
 
 namespace lorlavan.src.XmlComm {
     public class CCourses : ObservableCollection<CCourse>, IXmlResponse {
+        /// <summary>
+        /// The loaded courses (the base class keeps its Items protected).
+        /// </summary>
+        public new IList<CCourse> Items {
+            get { return base.Items; }
+        }
+
         /// <summary>
         /// Load all courses from element.
         /// </summary>

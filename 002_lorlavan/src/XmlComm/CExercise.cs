@@ -20,6 +20,8 @@ namespace lorlavan.src.XmlComm
         protected string mContent;
 
         protected int mType;
+
+        private static CMainWindow mMainWindow;
              
        
         // Properties
@@ -38,8 +40,32 @@ namespace lorlavan.src.XmlComm
 
         // Methods
 
+        /// <summary>
+        ///   The window that shows the lessons of the answers
+        /// </summary>
+        internal static CMainWindow pMainWindow
+        {
+            get { return mMainWindow; }
+        }
+
+        public static void SetMainWindow(CMainWindow window)
+        {
+            mMainWindow = window;
+        }
+
+        /// <summary>
+        ///   Creates the exercise of the given type (CXmlLoader.ElementType); every type is a CExercise
+        /// </summary>
+        public static CExercise CreateObject(string elementType)
+        {
+            CExercise exercise = new CExercise();
+            exercise.mType = int.Parse(elementType);
+            return exercise;
+        }
+
         public override void LoadFromElement(XmlElement element)
         {
+            base.LoadFromElement(element);
             mContent = Get(element, "content", true);        
             mType = GetInt(element, "type", true);
         }  

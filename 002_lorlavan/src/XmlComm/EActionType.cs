@@ -29,6 +29,7 @@ namespace lorlavan.src.XmlComm
 		terminate,
 		getRecords,
 		getStudentInfo,
+		GetResponse,
 		unknown
 	}
 }

@@ -21,6 +21,10 @@ namespace lorlavan.src.XmlComm
 		messages,
 		records,
 		studentInfo,
+		FAULT,
+		ACTION_SE,
+		ACTION_SEND,
+		DATA_PROFILE,
 		unknown
 	}
 }
