@@ -77,7 +77,8 @@ namespace lorlavan.src
         }
 
         /// <summary>
-        /// The active profile: the logged-in user and the instance of this program's data.
+        /// The active profile: the logged-in user, and the instance of this program's data
+        /// (registry value InstanceID, 1 when missing).
         /// </summary>
         public class CProfile
         {
@@ -86,7 +87,7 @@ namespace lorlavan.src
                 get { return CUserData.Instance().UserId; }
             }
 
-            public int mInstanceID;
+            public int mInstanceID = (int)RegistryHKCU.GetValue(CONFIG + "InstanceID", 1);
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using lorlavan.src.Engine;
 using lorlavan.src.XmlComm;
+using SLF;
 
 
 namespace lorlavan.src.Controls {
@@ -17,13 +18,13 @@ namespace lorlavan.src.Controls {
         private Storyboard mStoryboard;
         private BitmapImage mImageEnter;  
         private BitmapImage mImageSpace;  
+        private CKbControl mKBControl;
+        public Logger mLog;
 
         /// <summary>
-        /// Found by name in UserControl_Loaded, which needs an element named mTextBlock reachable
-        /// by FindName; otherwise its first use there fails.
+        /// Keys of each finger: left little to index finger, the thumbs, right index to little finger.
         /// </summary>
-        private TextBlock mTextBlock;
-        private CKbControl mKBControl;
+        private static readonly string[] FINGER_KEYS = { "`1qaz", "2wsx", "3edc", "45rtfgvb", " ", "67yuhjnm", "8ik,", "9ol.", "0-=p[]\\;'/" };
 
         public CCharacterInputControl() {
             InitializeComponent();
@@ -41,19 +42,27 @@ namespace lorlavan.src.Controls {
             StopAnimation();
         }
 
+        /// <summary>
+        /// Takes the keyboard focus, so the typed characters reach the lesson.
+        /// </summary>
+        public void SetFocus() {
+            this.Focusable = true;
+            this.Focus();
+        }
+
 
         ///<summary> 
-        /// returns finger position needed to press key
+        /// returns finger position needed to press key; -1 for no single key of the fingers
         ///</summary>
         public int GetFingerIndex(String key) {
-            return 0;
+            return key.Length == 1 ? Array.FindIndex(FINGER_KEYS, keys => keys.IndexOf(Char.ToLower(key[0])) >= 0) : -1;
         }
         
         /// <summary> 
         /// returns keys needed to press by finger at position
         /// </summary>
         public String GetFingerKeys(int finger) {
-            return null;
+            return FINGER_KEYS[finger];
         }
 
 
@@ -62,10 +71,13 @@ namespace lorlavan.src.Controls {
         /// position needed to press key.
         /// </summary>
         public void ShowFingerImage(int finger, bool oneHanded = false) {
+            mTextBlock.Text = finger < 0 ? "" : GetFingerKeys(finger);
+            ShowFingerImage("pack://application:,,,/resources/" + (finger < 0 ? "keyboard" : "finger" + finger) + ".png");
         }
 
         private void ShowFingerImage(String uriStr) {
             BitmapImage b = new BitmapImage(new Uri(uriStr));
+            KB.Source = b;
         }
 
         private void SetCharacterLabel(String character) {
@@ -265,10 +277,9 @@ namespace lorlavan.src.Controls {
             this.mFontSize = (int)this.mTextBlock.FontSize;
             this.mFontFamilyName = this.mTextBlock.FontFamily.Source;
 
-            // Paths depend on the process working directory, not on the executable's folder, so a
-            // different working directory breaks these loads.
-            this.mImageEnter = new BitmapImage(new Uri(Directory.GetCurrentDirectory() + @"\resources\enter.png"));
-            this.mImageSpace = new BitmapImage(new Uri(Directory.GetCurrentDirectory() + @"\resources\space.png"));
+            // Pictures built into the program as resources.
+            this.mImageEnter = new BitmapImage(new Uri("pack://application:,,,/resources/enter.png"));
+            this.mImageSpace = new BitmapImage(new Uri("pack://application:,,,/resources/space.png"));
 
         }
         #endregion

@@ -97,6 +97,14 @@ namespace lorlavan.src.Controls {
             this.Init(String.Join("\r\n", p), false);
         }
 
+        /// <summary>
+        /// Shows the text given to Init.
+        /// </summary>
+        public void Show() {
+            this.PrepareText();
+            this.Visibility = Visibility.Visible;
+        }
+
         public void PrepareText() {
 
             int repeats = 20;

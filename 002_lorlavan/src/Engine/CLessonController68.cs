@@ -9,6 +9,7 @@ using System.Windows.Resources;
 using System.Windows.Forms;
 
 using lorlavan.src.XmlComm;
+using lorlavan.src.Controls;
 using lorlavan.src.Engine;
 using lorlavan.src.service;
 using lorlavan.language;

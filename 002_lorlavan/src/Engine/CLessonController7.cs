@@ -7,6 +7,7 @@ using System.Windows.Resources;
 using System.Windows.Forms;
 
 using lorlavan.src.XmlComm;
+using lorlavan.src.Controls;
 using lorlavan.src.Engine;
 using lorlavan.src.service;
 using lorlavan.language;
@@ -29,7 +30,7 @@ namespace lorlavan.src.Engine
         {
             // Splits the text into WORD units. The blind flag is true only for the BLIND_TEXT
             // exercise.
-            this.mTemplateText = new CTemplate(this.LoadText(lessonDescription.mExerciseFile, LorlaVan.mLanguage.Code), null, CTemplate.ETemplateUnitType.WORD, this.mAlphabet, this.mNumOfPass,0.0, (LorlaVan.mCurrentExercise == (int)Utils.EXERCISE.BLIND_TEXT) ? true : false, false);
+            this.mTemplateText = new CTemplate(this.LoadText(mLessonDescription.mExerciseFile, LorlaVan.mLanguage.Code), null, CTemplate.ETemplateUnitType.WORD, this.mAlphabet, this.mNumOfPass,0.0, (LorlaVan.mCurrentExercise == (int)Utils.EXERCISE.BLIND_TEXT) ? true : false, false);
         }
 
         protected override void ShowResult()

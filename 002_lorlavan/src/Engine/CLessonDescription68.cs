@@ -15,6 +15,7 @@ namespace lorlavan.src.Engine {
             this.mAttempts = new List<CAttempt>();
             this.mInfoPanel = new CInfoPanel();
             this.mType = type;
+            this.mContent = content;
             // ParseContent is called before mTimeout is set; the override below needs
             // base.ParseContent to have filled mParamM.
             this.ParseContent();

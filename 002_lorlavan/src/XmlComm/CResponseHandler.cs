@@ -60,7 +60,9 @@ namespace lorlavan.src.XmlComm {
         /// </summary>
         private static bool LoadExercise(CMainWindow window, CExercise exercise) {
             FLog.Log(window, "Exercise of type " + exercise.pType + " received");
-            return false;
+            LorlaVan.mCurrentExercise = exercise.GetIndex();
+            window.LoadView(CLessonEngine.Instance.CreateView(exercise.pType, exercise.pContent, window.mInfoPanel1));
+            return true;
         }
     }
 }
