@@ -25,7 +25,7 @@ namespace lorlavan.src.XmlComm {
             CMessage reply = CXmlUtils.Deserialize<CMessage>(answer);
 
             if (reply == null)
-                return Enums.ERROR_CODE.ERR_CONNECTION;
+                return answer == null ? Enums.ERROR_CODE.ERR_CONNECTION : Enums.ERROR_CODE.ERR_SERVER;
             if (reply.MessageError != null)
                 return Enums.ERROR_CODE.ERR_SERVER;
 
