@@ -188,12 +188,27 @@ namespace lorlavan.src.Dialogs
         }
         /// <summary>
         /// Needs a selection. A null Tag reaches ProcessCourse as null and takes its logout branch.
+        /// A line tagged with neither a course nor null (divider, update warning) does nothing. A
+        /// lesson line of an opened course opens the login window, which opens the main window.
         /// </summary>
         private void SelectCourse()
         {
             if (mListBoxCourses.SelectedIndex >= 0)
             {
-                var course = (CCourse)((ListBoxItem)(mListBoxCourses.SelectedItem)).Tag;
+                var selected = (ListBoxItem)(mListBoxCourses.SelectedItem);
+
+                if (selected.Tag != null && !(selected.Tag is CCourse))
+                {
+                    return;
+                }
+
+                var course = (CCourse)selected.Tag;
+
+                if (course != null && course.Items.Exists(lesson => lesson.Name == selected.Content as string))
+                {
+                    new CLoginWindow { Owner = this }.ShowDialog();
+                    return;
+                }
                 ProcessCourse(course);
             }
         }
@@ -754,6 +769,7 @@ namespace lorlavan.src.Dialogs
             if (serverVersion < 0)
             {
                 CApplicationLog.LogError("CheckNewVersionAvailable. Error on Server (C3A-001)", error);
+                mLabelErrLog.Visibility = Visibility.Visible;
             }
             return (version < serverVersion || rv < serverVersion / 10);
         }
@@ -771,6 +787,7 @@ namespace lorlavan.src.Dialogs
             if (res < 0)
             {
                 CApplicationLog.LogError("IsUpdateNecessary, Error on Server (C2D-001)", error);
+                mLabelErrLog.Visibility = Visibility.Visible;
             }
 
             bool b = res > 0;

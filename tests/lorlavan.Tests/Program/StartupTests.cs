@@ -162,6 +162,26 @@ namespace lorlavan.Tests.Program
             Assert.DoesNotContain("dropped", log);
             Assert.Contains(" ERROR kept" + Environment.NewLine, log);
         }
+
+        [Fact]
+        public void ASecondCopyCanAppendToTheOpenLog()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                using (var first = new LogTextWriter(file))
+                using (var second = new LogTextWriter(file))
+                {
+                    first.WriteLine("first copy");
+                    second.WriteLine("second copy");
+                }
+                Assert.Equal("first copy" + Environment.NewLine + "second copy" + Environment.NewLine, Read(file));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 
     public class StartupPathsAndUtils
