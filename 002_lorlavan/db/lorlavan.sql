@@ -9,7 +9,8 @@ GRANT ALL PRIVILEGES ON lorlavan.* TO 'lorlavan'@'localhost';
 GRANT ALL PRIVILEGES ON lorlavan.* TO 'lorlavan'@'127.0.0.1';
 USE lorlavan;
 
--- Users; the password is stored as CSecurity encrypts it. "temporary" is logged in at start.
+-- Users; the password is stored as CSecurity encrypts it. "temporary" is logged in at start; the
+-- sample user "jnovak" (Jan Novak) logs in with the password "heslo".
 CREATE TABLE IF NOT EXISTS users (
   userID INT AUTO_INCREMENT PRIMARY KEY,
   userName VARCHAR(64) NOT NULL UNIQUE,
@@ -18,7 +19,8 @@ CREATE TABLE IF NOT EXISTS users (
   password VARCHAR(256),
   grade INT NOT NULL DEFAULT 0
 );
-INSERT IGNORE INTO users (userName, firstName, lastName, password, grade) VALUES ('temporary', 'Temporary', 'User', '', 0);
+INSERT IGNORE INTO users (userName, firstName, lastName, password, grade) VALUES ('temporary', 'Temporary', 'User', '', 0),
+  ('jnovak', 'Jan', 'Novak', 'fod6DVXFWR8WwerWR2KO29uJkSFrdL5IcZlpJsO1oK8=', 0);
 
 -- Lessons of a subject and the mode of each of their three slots: 1 lesson, 2 auto_lesson, 3 test_run.
 CREATE TABLE IF NOT EXISTS lessons (
@@ -31,16 +33,8 @@ CREATE TABLE IF NOT EXISTS lessons (
 );
 INSERT IGNORE INTO lessons VALUES (1, '01', 1, 2, 3), (1, '02', 1, 2, 3), (1, '03', 1, 3, 1);
 
--- The slot of a lesson a user is at (1..3, 0 when the lesson is done); no row means slot 1.
-CREATE TABLE IF NOT EXISTS lessonProgress (
-  userID INT NOT NULL,
-  subjectID INT NOT NULL,
-  lessonNumber VARCHAR(8) NOT NULL,
-  currentMode INT NOT NULL,
-  PRIMARY KEY (userID, subjectID, lessonNumber)
-);
-
--- Results of the exercises of a profile's instance (CResutAction writes result, nthresult, results).
+-- Results of the exercises of a profile's instance (CResutAction writes result, nthresult, results);
+-- a lesson's "OK" rows give the slot the profile is at. The profile is the user's userID.
 CREATE TABLE IF NOT EXISTS Exercise (
   exType INT NOT NULL,
   exNumber INT NOT NULL,
@@ -53,3 +47,5 @@ CREATE TABLE IF NOT EXISTS Exercise (
 );
 INSERT IGNORE INTO Exercise (exType, exNumber, profileID, instanceID) VALUES
   (4, 1, 1, 1), (41, 1, 1, 1), (95, 1, 1, 1), (4, 2, 1, 1), (3, 2, 1, 1), (13, 2, 1, 1), (4, 3, 1, 1), (95, 3, 1, 1);
+INSERT IGNORE INTO Exercise (exType, exNumber, profileID, instanceID)
+  SELECT e.exType, e.exNumber, u.userID, e.instanceID FROM Exercise e JOIN users u ON u.userName = 'jnovak' WHERE e.profileID = 1;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using MySqlConnector;
 using lorlavan.src.LogIn;
 
 namespace lorlavan.src
@@ -21,15 +22,21 @@ namespace lorlavan.src
 
         /// <summary>
         /// Named string settings; SetSetting keeps a value for this run, and Save writes the
-        /// persistent ones to the registry.
+        /// persistent ones to the registry. The setting "Password" is the logged-in user's
+        /// users.password (CUserData), as CSecurity encrypts it.
         /// </summary>
         public class CAppSettings
         {
+            private const string PASSWORD = "Password";
+
             private Dictionary<string, string> mValues = new Dictionary<string, string>();
             private HashSet<string> mToSave = new HashSet<string>();
 
             public string GetSetting(string name)
             {
+                if (name == PASSWORD)
+                    return UserPassword("SELECT password FROM users WHERE userID = @id", null) as string ?? "";
+
                 string value;
                 return mValues.TryGetValue(name, out value) ? value : (string)RegistryHKCU.GetValue(CONFIG + name, "");
             }
@@ -44,8 +51,22 @@ namespace lorlavan.src
             public void Save()
             {
                 foreach (string name in mToSave)
-                    RegistryHKCU.SetValue(CONFIG + name, mValues[name]);
+                    if (name == PASSWORD)
+                        UserPassword("UPDATE users SET password = @password WHERE userID = @id", mValues[name]);
+                    else
+                        RegistryHKCU.SetValue(CONFIG + name, mValues[name]);
                 mToSave.Clear();
+            }
+
+            private static object UserPassword(string sql, string password)
+            {
+                using (MySqlConnection connection = CDbConnection.Instance().GetConnection())
+                using (MySqlCommand command = new MySqlCommand(sql, connection))
+                {
+                    command.Parameters.AddWithValue("@id", CUserData.Instance().UserId);
+                    command.Parameters.AddWithValue("@password", password);
+                    return command.ExecuteScalar();
+                }
             }
         }
 

@@ -464,22 +464,7 @@ namespace lorlavan
         {
             FLog.Log(this, "MainWindow.menuSettings_Click()");
 
-            int result = 0;
-            try
-            {
-                // A missing value yields the boxed default 0. A value that is not a 32-bit integer
-                // fails the cast; the exception text is shown and 0 is reported.
-                result = (int)RegistryHKCU.GetValue(@"Software\PELNOTEC\lorlavan\Config\LogDir", 0);
-            }
-            
-            catch(Exception ex)
-            {
-                MessageBox.Show(ex.ToString());
-                result = 0;
-            }
-            
-            MessageBox.Show(result.ToString());
-            
+            new src.Dialogs.CSettingsWindow { Owner = this }.ShowDialog();
         }
 
         // Primly log only this window

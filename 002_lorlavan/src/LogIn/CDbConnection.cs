@@ -76,17 +76,20 @@ namespace lorlavan.src.LogIn
         }
 
         /// <summary>
-        /// Mode slots of the lesson and the user's current slot (1 when the user has no progress
-        /// row yet); null for a lesson the subject does not have.
+        /// Mode slots of the lesson and the user's current slot, from the lesson's results in
+        /// Exercise (exNumber = lesson number) of the user's profile and instance: one past the
+        /// rows whose result is "OK", 0 when all are; null for a lesson the subject does not have.
         /// </summary>
         public CLessonProgressModeInfo GetLessonProgressMode(int userId, int subjectId, string lessonNumber)
         {
             using (MySqlCommand command = new MySqlCommand(
-                "SELECT l.firstMode, l.secondMode, l.thirdMode, IFNULL(p.currentMode, 1) FROM lessons l " +
-                "LEFT JOIN lessonProgress p ON p.subjectID = l.subjectID AND p.lessonNumber = l.lessonNumber AND p.userID = @user " +
+                "SELECT l.firstMode, l.secondMode, l.thirdMode, " +
+                "(SELECT IF(COUNT(*) > 0 AND SUM(e.result = 'OK') = COUNT(*), 0, IFNULL(SUM(e.result = 'OK'), 0) + 1) FROM Exercise e " +
+                "WHERE e.exNumber = l.lessonNumber AND e.profileID = @user AND e.instanceID = @instance) FROM lessons l " +
                 "WHERE l.subjectID = @subject AND l.lessonNumber = @lesson", mConnection))
             {
                 command.Parameters.AddWithValue("@user", userId);
+                command.Parameters.AddWithValue("@instance", LorlaVan.mActualProfile.mInstanceID);
                 command.Parameters.AddWithValue("@subject", subjectId);
                 command.Parameters.AddWithValue("@lesson", lessonNumber);
                 using (MySqlDataReader reader = command.ExecuteReader())

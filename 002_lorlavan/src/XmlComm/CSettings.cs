@@ -129,7 +129,7 @@ namespace lorlavan.src.XmlComm
         private static readonly Dictionary<string, object> mDefaults = new Dictionary<string, object>
         {
             { ERegistryParameters.Subject.ToString(), 1 },
-            { ERegistryParameters.LessonNumber.ToString(), "1" },
+            { ERegistryParameters.LessonNumber.ToString(), "01" },
             { PROGRESS_TYPE_NAME, (int)CImageProgressbar.EType.LINE }
         };
 

@@ -193,25 +193,33 @@ namespace lorlavan.Tests.Program
 
     public class CommDbTests
     {
-        /// <summary>The slot comes from the user's own progress row only (1 without one).</summary>
-        [Theory]
-        [InlineData("02", 1, 2, 3, 2)]
-        [InlineData("03", 1, 3, 1, 1)]
-        public void LessonProgressMode_GivesSlotsAndTheUsersSlot(string lesson, int first, int second, int third, int current)
+        /// <summary>
+        /// As CMainWindow.LoadLesson after each lesson: the slot counts the lesson's "OK" results
+        /// (CResutAction) of the logged-in user's profile, 0 once all are "OK".
+        /// </summary>
+        [Fact]
+        public void LessonProgressMode_SlotFollowsTheOkResults()
         {
-            const int user = 990001;
-            Sql("DELETE FROM lessonProgress WHERE userID IN (@u, @u + 1)", user);
-            Sql("INSERT INTO lessonProgress VALUES (@u, 1, '02', 2), (@u + 1, 1, '03', 0)", user);
+            CUserController.Login("jnovak");
+            int user = CUserData.Instance().UserId;
+            CDbConnection db = CDbConnection.Instance();
+            Assert.Equal(ConnectionState.Open, db.WaitNewConnectionState(ConnectionState.Open));
             try
             {
-                CDbConnection db = CDbConnection.Instance();
-                Assert.Equal(ConnectionState.Open, db.WaitNewConnectionState(ConnectionState.Open));
-                CLessonProgressModeInfo info = db.GetLessonProgressMode(user, 1, lesson);
-                Assert.Equal(new[] { first, second, third, current }, new[] { info.FirstMode, info.SecondMode, info.ThirdMode, info.CurrentMode });
+                new CResutAction(4, 1, 41, "OK").Send();
+                new CResutAction(41, 1, 95, "FAILED").Send();
+                CLessonProgressModeInfo info = db.GetLessonProgressMode(user, 1, "01");
+                Assert.Equal(new[] { 1, 2, 3, 2 }, new[] { info.FirstMode, info.SecondMode, info.ThirdMode, info.CurrentMode });
+                Assert.Equal(1, db.GetLessonProgressMode(user, 1, "02").CurrentMode);
+
+                new CResutAction(41, 1, 95, "OK").Send();
+                new CResutAction(95, 1, 2, "OK").Send();
+                Assert.Equal(0, db.GetLessonProgressMode(user, 1, "01").CurrentMode);
             }
             finally
             {
-                Sql("DELETE FROM lessonProgress WHERE userID IN (@u, @u + 1)", user);
+                Sql("UPDATE Exercise SET result = NULL, nthresult = 0, results = NULL WHERE profileID = @u AND exNumber = 1", user);
+                CUserController.Login(CGlobDefs.TMP_USER);
             }
         }
 

@@ -90,7 +90,7 @@ namespace lorlavan.Tests.Program
             {
                 // CSubject unboxes these as int and string; the settings window asserts a progress type.
                 Assert.Equal<object>(1, CSettings.Instance().GetRegistryParameter(ERegistryParameters.Subject));
-                Assert.Equal<object>("1", CSettings.Instance().GetRegistryParameter(ERegistryParameters.LessonNumber));
+                Assert.Equal<object>("01", CSettings.Instance().GetRegistryParameter(ERegistryParameters.LessonNumber));
                 Assert.Equal((int)lorlavan.src.Controls.CImageProgressbar.EType.LINE, CSettings.GetIntValue("mComboBoxProgressType"));
                 Assert.Equal(int.MinValue, CSettings.GetIntValue(NAME));
                 Assert.False(CSettings.GetBoolValue(NAME));

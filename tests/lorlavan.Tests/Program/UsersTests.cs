@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using lorlavan.src;
 using lorlavan.src.LogIn;
-using Microsoft.Win32;
 using Xunit;
 
 namespace lorlavan.Tests.Program
@@ -78,29 +77,32 @@ namespace lorlavan.Tests.Program
         }
 
         /// <summary>
-        /// As CPasswordWindow: the new password is saved encrypted and compared decrypted.
+        /// As CPasswordWindow: the old password is the logged-in user's own, and the new one is the
+        /// one the login window checks for that user alone.
         /// </summary>
         [Fact]
-        public void Password_StoredEncrypted_ComparedDecrypted()
+        public void PasswordWindow_ChangesTheLoggedInUsersPassword()
         {
-            object old = RegistryHKCU.GetValue(LorlaVan.CONFIG + "Password", null);
-            try
-            {
-                LorlaVan.CAppSettings settings = new LorlaVan.CAppSettings();
-                settings.SetSetting("Password", CSecurity.get().Encrypt("neu"), true);
-                settings.Save();
-                string stored = new LorlaVan.CAppSettings().GetSetting("Password");
-                Assert.NotEqual("neu", stored);
-                Assert.Equal("neu", CSecurity.get().Decrypt(stored));
-            }
-            finally
-            {
-                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(LorlaVan.CONFIG.TrimEnd('\\')))
-                    if (old == null)
-                        key.DeleteValue("Password", false);
-                    else
-                        key.SetValue("Password", old);
-            }
+            CUserController.Login("tcomm_a");
+            Assert.Equal("geheim ř", CSecurity.get().Decrypt(LorlaVan.mSettings.GetSetting("Password")));
+            LorlaVan.mSettings.SetSetting("Password", CSecurity.get().Encrypt("neu"), true);
+            LorlaVan.mSettings.Save();
+
+            List<string> ids = CUsers.GetUsers();
+            List<CUser> users = ids.Select(id => { CUser u = new CUser(); u.LoadUser(id, CUsers.mGrade); return u; }).ToList();
+            Assert.Equal(new[] { "neu", "" }, users.Select(u => u.mPassword));
+        }
+
+        /// <summary>
+        /// As CLoginWindow: the sample user of README is listed and his password is "heslo".
+        /// </summary>
+        [Fact]
+        public void SampleUser_LogsInWithTheReadmePassword()
+        {
+            CUserController.Login(CGlobDefs.TMP_USER);
+            CUser user = new CUser();
+            user.LoadUser(CUsers.GetUsers()[CUsers.GetUserNames().IndexOf("jnovak")], CUsers.mGrade);
+            Assert.Equal(new[] { "jnovak", "heslo" }, new[] { user.mUserName, user.mPassword });
         }
     }
 }
