@@ -79,6 +79,7 @@ namespace lorlavan.Tests
             Assert.Contains("hel</td><td class=\"cell\"><span class=\"bold\"></span>", c);
             Assert.Contains("<span class=\"highlight-2\">_</span>o</td><td class=\"cell\"><span class=\"bold\">X</span>", c);
             Assert.Contains("Made: ", c);
+            Assert.ThrowsAny<IOException>(() => CVisualizer.VisualizeInHTML(cc.pDiffList, 3, Path.Combine(words + ".d", "r.html"), null, null, "<table>", "Made"));
         }
 
         [Fact]

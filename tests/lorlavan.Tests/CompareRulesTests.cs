@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Windows.Forms;
 using CytaRen.CompareEngine;
 using CytaRen.RTB;
 using Xunit;
@@ -71,6 +72,24 @@ namespace lorlavan.Tests
             var cc = Compare("a b c d e", "a e", 1, separate);
             Assert.Equal(count, cc.pErrorCount);
             Assert.Equal(style, cc.pErrorCountingStyle);
+        }
+
+        [Theory]
+        [InlineData(true, 3)]
+        [InlineData(false, 2)]
+        public void ExtraWordsAroundAOneWordMatch_CountPerWordOrPerRun(bool separate, int count)
+        {
+            Assert.Equal(count, Compare("one", "x one y z", 1, separate).pErrorCount);
+        }
+
+        [Fact]
+        public void MissingWordsOfALaterSegment_AreMarkedAtTheSegmentOffset()
+        {
+            var segment = new CTextSegment("a b c", "a c", 6, 0);
+            segment.DoCrossCheck();
+            var source = new RichTextBox { Text = "a b c¶\na b c" };
+            Assert.IsType<CSourceWordMisingError>(Assert.Single(segment.pErrorList)).HighlightInRTB(source, null);
+            Assert.Equal(8, source.SelectionStart);
         }
 
         [Fact]

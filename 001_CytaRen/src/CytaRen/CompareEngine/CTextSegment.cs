@@ -483,7 +483,8 @@ namespace CytaRen.CompareEngine
                             if (!_subseg.pPerfectSynced &&
                                 (_subseg.pSourceStart < _subseg.pTargetStart || _subseg.pTargetLength == 0))
                             {
-                                string _str = mSourceWordList[_subseg.pSourceStart].pWord;
+                                // A part with no source words (extra typed words at the end) has no word to match.
+                                string _str = _subseg.pSourceLength > 0 ? mSourceWordList[_subseg.pSourceStart].pWord : null;
                                 // Make sure...
                                 if (_storedWord == _str)
                                 {

@@ -492,13 +492,10 @@ namespace CytaRen.CompareEngine
 
                 _writer.Write(Resources.kHtmlFooter);
             }
-            catch
-            {
-            }
             finally
             {
-                // Exceptions are caught and ignored above, and the caller is not told. The writer
-                // is closed on every path and keeps whatever was written.
+                // A failure to create or write the file reaches the caller. The writer is closed
+                // on every path and keeps whatever was written.
                 if (_writer != null)
                 {
                     _writer.Close();

@@ -196,7 +196,7 @@ namespace CytaRen.CompareEngine
 
             if (sourceRTB != null)
             {
-                sourceRTB.SelectionStart = firstWord.pTextPosition;
+                sourceRTB.SelectionStart = firstWord.pTextPosition + rtbOffset;
                 // Span runs from the first word's start through the last word and its separator,
                 // e.g. first at 10, last at 22 with a 5-letter word and 1-char separator gives 22
                 // - 10 + 5 + 1 = 18.
@@ -393,6 +393,9 @@ namespace CytaRen.CompareEngine
 
 		public override int GetErrorCount(EErrorCounting countingType)
 		{
+            // Counted like missing words: one per extra word when separate, else one per run.
+            if (countingType == EErrorCounting.Separate)
+                return mEndIndex - mStartIndex + 1;
             return 1;
 		}
 
@@ -466,7 +469,7 @@ namespace CytaRen.CompareEngine
                 pair.Key.pLine = new string(arr);
             }              
 
-            FillErrorStarts(reportLines, rtfOffset + secondWord.pLink.pTextPosition + firstWord.pLink.ToString().Length);
+            FillErrorStarts(reportLines, rtfOffset + secondWord.pLink.pTextPosition + secondWord.pLink.pWord.Length);
         }
 
         public override string GetErrorString()
