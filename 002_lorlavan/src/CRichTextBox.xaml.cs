@@ -91,19 +91,12 @@ namespace lorlavan {
 
 			TextPointer result = startPointer;
 			if (charOffset > 0) {
-				// After moving by the offset, the loop keeps stepping forward until no content is
-				// left in that direction.
-				result = startPointer.GetPositionAtOffset(charOffset, LogicalDirection.Forward);
-				while (result.GetPointerContext(LogicalDirection.Forward) != TextPointerContext.None) {
-					result = result.GetNextContextPosition(LogicalDirection.Forward);
-				}
+				// Moves by the offset; an offset past the content gives the content's end.
+				result = startPointer.GetPositionAtOffset(charOffset, LogicalDirection.Forward) ?? navigator;
 			} 
 			else {
-				// For a negative offset the loop steps backward until no content is left.
-				result = startPointer.GetPositionAtOffset(charOffset, LogicalDirection.Forward);
-				while (result.GetPointerContext(LogicalDirection.Backward) != TextPointerContext.None) {
-					result = result.GetNextContextPosition(LogicalDirection.Backward);
-				}
+				// A negative offset before the content gives the content's start.
+				result = startPointer.GetPositionAtOffset(charOffset, LogicalDirection.Forward) ?? navigator;
 			}
 			return result;
 		}

@@ -29,15 +29,15 @@ namespace lorlavan.src
             // Rounded scale: emSize 12 gives round(14.4127) = 14.
             double scaleFactor = Math.Round(1.1950 * emSize + 0.0727);
 
-            // Only the first 20 characters are measured. Every measured character must be present
-            // in the glyph map, because the indexer throws for a missing key.
-            int x = 20;
+            // Every character is measured. A character missing from the glyph map takes glyph 0,
+            // the font's missing-character glyph.
+            int x = s.Length;
             int count = 0;
             ushort[] wIndexes = new ushort[x];
             
             foreach (char c in s)
             {
-                wIndexes[count++] = glyphTypeface.CharacterToGlyphMap[c];
+                glyphTypeface.CharacterToGlyphMap.TryGetValue(c, out wIndexes[count++]);
 
                 if (count >= x)
                 {
@@ -159,9 +159,8 @@ namespace lorlavan.src
 
             res.Replace(doubleApostrophe_1, doubleApostrophe);
 
-            // Starts from the code of the first character. Empty content throws here, and a first
-            // character of 128 or above skips the loop.
-            for (int i = (int)res[0]; i < 128; ++i)
+            // Every ASCII character code, so empty content is handled as well.
+            for (int i = 0; i < 128; ++i)
             {
                 res.Replace((char)i + doubleApostrophe, (char)i + @" """);
             }
@@ -203,9 +202,8 @@ namespace lorlavan.src
             var compareHelper = str.ToUpper();
             var textoffset = string.Empty;
 
-            // Reads up to four 3-character groups. Because offset is reset to i * 3 + 1 after each
-            // group, they lie at positions 0-2, 4-6, 10-12 and 16-18. The first group that is not
-            // a marker ends the scan.
+            // Reads up to four adjacent 3-character groups, at positions 0-2, 3-5, 6-8 and 9-11.
+            // The first group that is not a marker ends the scan.
             for (int i = 0; i < 4; i++)
             {
                 var tmp = string.Empty;
@@ -213,7 +211,7 @@ namespace lorlavan.src
 
                 for (int l = 0; l < 3; l++)
                 {
-                    int j = offset + i * 3 + l;
+                    int j = i * 3 + l;
 
                     if (j >= str.Length)
                         break;
@@ -268,23 +266,26 @@ namespace lorlavan.src
             
             const string MARK_TAB = "\t";
 
-            string allMarks = CGlobDefs.MARK_NBPS + CGlobDefs.MARK_NBPS_NOSPACE + CGlobDefs.MARK_NEWLINE + CGlobDefs.MARK_NEWLINE2 + MARK_TAB;
+            string[] allMarks = { CGlobDefs.MARK_NBPS, CGlobDefs.MARK_NBPS_NOSPACE, CGlobDefs.MARK_NEWLINE, CGlobDefs.MARK_NEWLINE2, MARK_TAB };
             int tabSize = MARK_TAB.Length;
             // Without the PetrStude flag res stays 0, so the result is 0.
             if (CCourseDescription.Instance().PetrStude)
             {
                 var lineHelper = new CLineHelper();
 
-                foreach (char c in text)
+                for (int i = 0; i < text.Length; i++)
                 {
-                    // IndexOf(char) matches any character of the joined marker strings. '@', '!',
-                    // space, '|', 'p', 'n' and tab are all treated as marks.
-                    if (allMarks.IndexOf(c) < 0)
+                    char c = text[i];
+                    // A mark is one of the whole marker strings starting here; the rest of its
+                    // characters is skipped.
+                    string mark = Array.Find(allMarks, m => string.CompareOrdinal(text, i, m, 0, m.Length) == 0);
+                    if (mark == null)
                     {
                         lineHelper.Add();
                     }
                     else
                     {
+                        i += mark.Length - 1;
                         if (c == MARK_TAB[0])
                         {
                             lineHelper.Add(tabSize);
@@ -293,11 +294,8 @@ namespace lorlavan.src
                         {
                             lineHelper.CharLast++;
 
-                            // res keeps the longest line measured so far.
-                            if (lineHelper.CharCounter > res)
-                            {
-                                res = lineHelper.CharCounter * CGlobDefs.SUPER_STANDARD_CHR_LINE + markCounter * CGlobDefs.SUPER_NONSTD_CHR_LINE;
-                            }
+                            // res keeps the longest line measured so far, both compared scaled.
+                            res = Math.Max(res, lineHelper.CharCounter * CGlobDefs.SUPER_STANDARD_CHR_LINE + markCounter * CGlobDefs.SUPER_NONSTD_CHR_LINE);
 
                             lineHelper.CharLast--;
                             lineHelper.Zero();

@@ -275,7 +275,8 @@ namespace lorlavan
             int subjectId = CSubject.Instance().pId;
             string lessonNum = CSubject.Instance().pLessonNumber;
 
-            if (subjectId == null)
+            // 0: no subject is configured.
+            if (subjectId == 0)
                 return false;
 
             CDbConnection dbConnection = CDbConnection.Instance();
@@ -434,7 +435,7 @@ namespace lorlavan
 
         public bool ShowQuestionDialog(string question)
         {
-            return (MessageBoxResult.OK == MessageBox.Show(question, "Окно зовнішнього перегляду", MessageBoxButton.OK, MessageBoxImage.Question ));
+            return (MessageBoxResult.OK == MessageBox.Show(question, "Окно зовнішнього перегляду", MessageBoxButton.OKCancel, MessageBoxImage.Question ));
         }
 
         private void LoadNextLessonDEBUG()

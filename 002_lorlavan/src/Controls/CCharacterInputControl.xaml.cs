@@ -264,12 +264,19 @@ namespace lorlavan.src.Controls {
                 var newPanel = new StackPanel();
                 newPanel.Width = this.ActualWidth;
 
+                // The tab item is found from this control, before the elements leave their old
+                // parents: an element can have only one logical parent.
+                TabItem item = CsLib.FindItemOnPath(this, typeof(TabItem)) as TabItem;
+                CsLib.Assert(item != null);
+                (mTextBlock.Parent as Panel)?.Children.Remove(mTextBlock);
+                (mKBControl.Parent as Panel)?.Children.Remove(mKBControl);
+                (this.Parent as Panel)?.Children.Remove(this);
+                if (item.Content == this)
+                    item.Content = null;
+
                 newPanel.Children.Add(mTextBlock);
                 newPanel.Children.Add(mKBControl);
                 newPanel.Children.Add(this);
-                
-                TabItem item = CsLib.FindItemOnPath(parent, typeof(TabItem)) as TabItem;
-                CsLib.Assert(item != null);
 
                 item.Content = newPanel;
             }

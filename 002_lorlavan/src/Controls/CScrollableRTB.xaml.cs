@@ -22,6 +22,10 @@ namespace lorlavan.src.Controls {
 
         private int mMaxTimer;
         private bool mTextRepeat;
+        /// <summary>
+        /// Auto-scroll was running when the control was unloaded, so it runs again when loaded.
+        /// </summary>
+        private bool mResumeAutoScroll;
 
         /// <summary>
         /// Scrolls one line at once, whether or not the auto-scroll timer is running.
@@ -114,10 +118,13 @@ namespace lorlavan.src.Controls {
             int size = textline.Count;
             for (int i = 0; i < size; i++) {
                 textline[i] += " ";
-                // The number of marks grows with the line count. For example, 30 lines with
-                // RowsMin 10 give 30 / 5 = 6 marks per line, and never fewer than 1.
-                repeats = size / (LorlaVan.mConfig.RowsMin / 2);
-                repeats = System.Math.Max(repeats, 1);
+                // With the repeat flag on, the number of marks grows with the line count. For
+                // example, 30 lines with RowsMin 10 give 30 / 5 = 6 marks per line, and never fewer
+                // than 1. With it off no marks are added.
+                if (this.mTextRepeat) {
+                    repeats = size / (LorlaVan.mConfig.RowsMin / 2);
+                    repeats = System.Math.Max(repeats, 1);
+                }
                 for (int j = 0; j < repeats; j++) {
                     // Even and odd lines get different marks, so neighbouring lines can be told
                     // apart.
@@ -132,7 +139,7 @@ namespace lorlavan.src.Controls {
         // Event handlers
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e) {
-
+            if (this.mResumeAutoScroll) this.mTimer.Enabled = true;
         }
 
 
@@ -149,7 +156,9 @@ namespace lorlavan.src.Controls {
 
 
         private void UserControl_Unloaded(object sender, RoutedEventArgs e) {
-
+            // The timer stops with the control, so it no longer ticks or keeps the control alive.
+            this.mResumeAutoScroll = this.mTimer.Enabled;
+            this.StopAutoScroll();
         }
 
     }

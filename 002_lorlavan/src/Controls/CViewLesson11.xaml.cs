@@ -20,12 +20,13 @@ namespace lorlavan.src.Controls {
         private void Init() {
             // parse content and set all settings
             try {
-                // Exceptions from the check are shown to the user, and initialisation continues
-                // with the controller below.
+                // Exceptions from the check are shown to the user, and the view stays disabled
+                // with no controller.
                 mLessonDescription.ParameterCheck();
             } catch (Exception e) {
                 MessageBox.Show(e.ToString());
                 this.IsEnabled = false;
+                return;
             }
 
             // Print settings to console
@@ -42,8 +43,9 @@ namespace lorlavan.src.Controls {
         #region events
         private void UserControl_Loaded(object sender, RoutedEventArgs e) {
             // The first step appears through a simulated Next click, so the controller must
-            // already be initialised by the constructor.
-            mController.OnButtonNextClick(null, null);
+            // already be initialised by the constructor; a lesson that failed its check has none.
+            if (mController != null)
+                mController.OnButtonNextClick(null, null);
         }
 
         private void UserControl_Unloaded(object sender, RoutedEventArgs e) {

@@ -21,8 +21,8 @@ namespace lorlavan.src.Controls
         /// </summary>
         const double mGap = 5; //px
         /// <summary>
-        /// System.Timers fires on a thread-pool thread, so every UI change in the handler goes
-        /// through Dispatcher.Invoke.
+        /// System.Timers fires on a thread-pool thread, so the handler hands each tick to the UI
+        /// thread through Dispatcher.Invoke.
         /// </summary>
         const int mTimerInterval = 1; //ms
         /// <summary>
@@ -66,8 +66,9 @@ namespace lorlavan.src.Controls
             {
                 mRawText += Engine.CConstants.NewLineString + str;
             }
-            // Drops leading whitespace, removing the separator placed before the first line.
-            mRawText=mRawText.TrimStart();
+            // Drops the separator placed before the first line; blank lines and indentation stay.
+            if (mRawText.Length > 0)
+                mRawText = mRawText.Substring(Engine.CConstants.NewLineString.Length);
             Init(mRawText);
         }
 
@@ -79,6 +80,8 @@ namespace lorlavan.src.Controls
         {
             mCanvas.Children.Clear();
             mStopLastLines = false;
+            // A timer of an earlier Init stops, so only the new one moves the lines.
+            mTimer?.Dispose();
             mTimer = new System.Timers.Timer(mTimerInterval);
             mTimer.Elapsed += OnTimer_Elapsed;
             // Empty entries are kept, so blank lines stay in place.
@@ -145,6 +148,13 @@ namespace lorlavan.src.Controls
 
         private void OnTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
+            // The lines, the canvas and new text blocks belong to the UI thread, so the whole tick
+            // runs there.
+            if (!Dispatcher.CheckAccess())
+            {
+                Dispatcher.Invoke(new Action(delegate { OnTimer_Elapsed(sender, e); }));
+                return;
+            }
             // ElementAt walks the linked list from its head on each call.
             for (int i = 0; i < mTextBlocks.Count; i++)
             {

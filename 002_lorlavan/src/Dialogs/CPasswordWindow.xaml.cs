@@ -18,13 +18,13 @@ namespace lorlavan.src.Dialogs
         }
 
         /// <summary>
-        /// With the change button enabled, the dialog closes only when the old password does not
-        /// match.
+        /// With the change button enabled, the dialog closes only when the old password
+        /// matches.
         /// </summary>
         private void mButtonOk_Click(object sender, RoutedEventArgs e)
         {
             if (this.mButtonChangePassword.IsEnabled) {
-                if (this.mPasswordBoxOld.Password != CSecurity.get().Decrypt(LorlaVan.mSettings.GetSetting("Password"))) {
+                if (this.mPasswordBoxOld.Password == CSecurity.get().Decrypt(LorlaVan.mSettings.GetSetting("Password"))) {
                     this.Close();
                 }
             }

@@ -81,6 +81,9 @@ namespace lorlavan.src.Dialogs {
                 // save changes
                 CSettings.SetIntValue(mComboBoxProgressType.Name, (int)((CItemProgress)mComboBoxProgressType.SelectedItem).pType);
                 CSettings.SetIntValue(CSettings.ZOOM_NAME, (int)((CItemZoom)mComboBoxZoom.SelectedItem).pVal);
+                // The check boxes are stored as 1 or 0, which GetBoolValue reads back.
+                CSettings.SetIntValue(mCheckBoxAnim.Name, mCheckBoxAnim.IsChecked == true ? 1 : 0);
+                CSettings.SetIntValue(mCheckBoxShadows.Name, mCheckBoxShadows.IsChecked == true ? 1 : 0);
 
                 // Hide keeps the window object alive so it can be shown again, which a closed WPF
                 // window cannot be.

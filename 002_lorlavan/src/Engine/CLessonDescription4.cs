@@ -85,11 +85,11 @@ namespace lorlavan.src.Engine
                     string[] nameValue = paramLine.Split('=');
                     string name = nameValue[0];
                     string value = nameValue[1];
-                    // Only pairs whose value mentions "attempt" are handed on; any other pair only
+                    // Only the attempts and errors pairs are handed on, whole; any other pair only
                     // writes a debug message.
-                    if (value.Contains("attempt"))
+                    if (name.Contains("attempt") || name.Contains("error"))
                     {
-                        ParseAttempts(name);
+                        ParseAttempts(paramLine);
                     }
                     else
                     {

@@ -13,7 +13,7 @@ namespace lorlavan.src.Engine {
             this.mHeight = CLesson13.LESSON_HEIGHT;
 
             this.mAttempts = new List<CAttempt>();
-            this.mInfoPanel = new CInfoPanel();
+            this.mInfoPanel = infoPanel;
             this.mType = type;
             this.mContent = content;
             // ParseContent is called before mTimeout is set; the override below needs

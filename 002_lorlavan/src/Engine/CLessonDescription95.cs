@@ -61,7 +61,9 @@ namespace lorlavan.src.Engine
 
         protected void SetNumberVariables()
         {
-            // The target time and mNumeric2 go to the controller as attempts and allowed errors.
+            // The target time comes from the "attempts" parameter (mNumeric1); it and mNumeric2 go
+            // to the controller as attempts and allowed errors.
+            mTargetTime = mNumeric1;
             mLessonController.SetAttempts(mTargetTime, mNumeric2);
         }
 

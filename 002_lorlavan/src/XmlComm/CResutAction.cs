@@ -105,8 +105,8 @@ namespace lorlavan.src.XmlComm {
 
         public void Send() {
             // Updates only the row that matches the exercise type, exercise number, profile and
-            // instance. nthresult is always written as "1".
-            CDBTools.Get().Update("Exercise", new string[] { "result", "nthresult", "results" }, new string[] { this.mReport, "1", this.pResults }
+            // instance. nthresult is the requested nth bit when one was given, else "1".
+            CDBTools.Get().Update("Exercise", new string[] { "result", "nthresult", "results" }, new string[] { this.mReport, this.mSetNthBit ? (1 << this.mNthBit).ToString() : "1", this.pResults }
                 , "exType='" + this.mExerciseType + "' AND exNumber='" + this.mExercise + "' AND profileID='" + LorlaVan.mActualProfile.ProfileID.ToString() + "' AND instanceID='" + LorlaVan.mActualProfile.mInstanceID.ToString() + "'");
         }
     }

@@ -171,6 +171,8 @@ namespace lorlavan.Tests.Program
                 new CResutAction(95, 3, 4, new List<CResultItem> { new CResultItem("A[1]", 5) }, "t-comm's report").Send();
                 Assert.Equal(new object[] { "t-comm's report", 1, "A(1) ; 5;" }, Row(where + 3));
                 Assert.NotEqual("t-comm's report", Row(where + 1)[0]);
+                new CResutAction(95, 3, 4, new List<CResultItem>(), 2, "t-comm's report").Send();
+                Assert.Equal(4, Row(where + 3)[1]);
             }
             finally
             {

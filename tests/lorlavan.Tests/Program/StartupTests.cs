@@ -35,6 +35,30 @@ namespace lorlavan.Tests.Program
         }
 
         [Fact]
+        public void KeyStrokesCount_LongestLineBetweenWholeMarkers()
+        {
+            CCourseDescription.Instance().PetrStude = true;
+            try
+            {
+                // 'p', 'n' and spaces are no marks alone; the longer second line is the one kept.
+                Assert.Equal(9, CTextUtils.GetKeyStrokesCount("ab@nopen pen@n"));
+                // Four adjacent leading markers add no marker width.
+                Assert.Equal(3, CTextUtils.GetKeyStrokesCount("@! @! @! @! ab@n"));
+            }
+            finally
+            {
+                CCourseDescription.Instance().PetrStude = false;
+            }
+        }
+
+        [Fact]
+        public void ReplaceWrongQuotes_EveryAsciiCharacterBeforeAQuote()
+        {
+            Assert.Equal("", CTextUtils.ReplaceWrongQuotes(""));
+            Assert.Equal(CTextUtils.ReplaceWrongQuotes("Xa\" \"b").Substring(1), CTextUtils.ReplaceWrongQuotes("\u00E9a\" \"b").Substring(1));
+        }
+
+        [Fact]
         public void UiLanguageIsEnglishUntilOneIsChosen()
         {
             Assert.Equal("en-GB", LorlaVan.mLanguage.Code);
