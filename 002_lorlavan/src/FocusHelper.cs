@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Threading;
 using System.Windows.Input;
+using System.Windows.Threading;
 
 namespace lorlavan.src
 {
@@ -32,7 +33,7 @@ namespace lorlavan.src
                 UIElement elem = (UIElement)foo;
                 // The pool thread cannot touch the element, so focusing is sent back to the
                 // element's own dispatcher.
-                elem.Dispatcher.BeginInvoke(
+                elem.Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle,
                     (System.Action)(() =>
                     {
                         elem.Focus();

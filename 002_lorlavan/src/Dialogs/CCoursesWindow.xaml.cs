@@ -622,17 +622,14 @@ namespace lorlavan.src.Dialogs
         }
 
         /// <summary>
-        /// Acts only when a storyboard exists and its first animation has an explicit TimeSpan
-        /// duration. It then stops the storyboard, hides imageDiod and starts a new pulse.
+        /// Acts only when a storyboard exists. It then stops the pulse and hides imageDiod.
         /// </summary>
         private void StopAnimationDiod()
         {
-            if (mStoryboard != null && mStoryboard.Children[0].Duration.HasTimeSpan)
+            if (mStoryboard != null)
             {
-                mStoryboard.Stop();
+                mStoryboard.Stop(this);
                 imageDiod.Visibility = Visibility.Hidden;
-
-                this.AnimateDiod();
             }
         }
         /// <summary>
@@ -689,7 +686,8 @@ namespace lorlavan.src.Dialogs
 
             mStoryboard.RepeatBehavior = RepeatBehavior.Forever;
             mStoryboard.Children.Add(fadeInAnimation);
-            mStoryboard.Begin(this);
+            // Controllable, so that StopAnimationDiod can stop it.
+            mStoryboard.Begin(this, true);
         }
         /// <summary>
         /// IsUpdateNecessary contacts the server, so it is called before blind mode is configured.

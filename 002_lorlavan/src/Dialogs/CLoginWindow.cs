@@ -35,8 +35,8 @@ namespace lorlavan.src.Dialogs
             // order.
             int index = users.IndexOf(mTextBoxName.Text);
 
-            // An empty user list or an unknown name skips this block, and no error label is shown.
-            // Only a wrong password shows one.
+            // An empty user list or an unknown name skips this block and shows the same error
+            // label as a wrong password.
             if (users.Count > 0 && index > -1)
             {
                 CUser user = new CUser();
@@ -63,6 +63,11 @@ namespace lorlavan.src.Dialogs
                     mLabelError.Visibility = System.Windows.Visibility.Visible;
                 }
             }
+            else
+            {
+                mLabelError.Content = lorlavan.src.CLanguage.GetText(92, "CLoginWindow");
+                mLabelError.Visibility = System.Windows.Visibility.Visible;
+            }
 
             mButtonLogin.IsEnabled = true;
         }
@@ -79,6 +84,9 @@ namespace lorlavan.src.Dialogs
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
+            // SetTexts sets the minilogo icon first, so a flag set below stays in place.
+            SetTexts();
+
             // Picks a flag icon for the German and Bulgarian UI. Other languages keep the default.
             if (lorlavan.src.CLanguage.mUILanguage == "de-DE")
             {
@@ -102,10 +110,6 @@ namespace lorlavan.src.Dialogs
                 {
                 }
             }
-
-            // SetTexts assigns the icon again after this, so its minilogo icon is the one left in
-            // place.
-            SetTexts();
         }
 
         private void SetTexts()

@@ -33,7 +33,7 @@ namespace lorlavan.src.Dialogs
             try
             {
                 // Reads only *.xml files directly in the transcripts directory. Any exception ends
-                // the scan, and items already added stay in the list.
+                // the scan and is logged and shown; items already added stay in the list.
                 var files = Directory.GetFiles(directory, "*.xml");
                 foreach (string file in files)
                 {
@@ -54,6 +54,8 @@ namespace lorlavan.src.Dialogs
             }
             catch (Exception err)
             {
+                err.Log(this.GetType().Name, "LoadTranscripts");
+                MessageBox.Show(err.Message);
             }
 
             if ( this.mListBox.Items.Count > 0)

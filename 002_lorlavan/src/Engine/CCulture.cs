@@ -185,7 +185,8 @@ namespace lorlavan.src.Engine
 
         /// <summary>
         /// The two labels are joined with one space before matching, e.g. val "x" and shiftVal "X"
-        /// give "x X". Cultures other than uk-UA, and unmatched pairs, return val unchanged.
+        /// give "x X"; a key with no shift label, such as "Enter", matches by its own label.
+        /// Cultures other than uk-UA, and unmatched pairs, return val unchanged.
         /// </summary>
         public static string GetLetterKeyDescription(string cultureName, string val, string shiftVal)
         {
@@ -193,7 +194,7 @@ namespace lorlavan.src.Engine
             {
                 case "uk-UA":
                     {
-                        switch (val + " " + shiftVal)
+                        switch ((val + " " + shiftVal).Trim())
                         {
                             case "< >":
                                 return "Б";
@@ -206,7 +207,7 @@ namespace lorlavan.src.Engine
                             case "] }":
                                 return "Ї";
                             case "[ {":
-                                return "Ї";
+                                return "Х";
                             case "Caps Lock":
                                 return "Зафіксувати";
                             case "Enter":

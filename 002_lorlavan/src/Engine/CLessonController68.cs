@@ -50,9 +50,10 @@ namespace lorlavan.src.Engine {
         protected override void StopInputControl(bool showResult)
         {
             // For TAP_TEST the limit becomes the whole seconds since the first correct key,
-            // truncated, so 12.8 s counts as 12. This runs before the base stops input.
+            // truncated, so 12.8 s counts as 12, or 0 when no correct key started the timing. This
+            // runs before the base stops input.
             if (LorlaVan.mCurrentExercise == (int)Utils.EXERCISE.TAP_TEST) {
-                this.mClock.UpdateLimit(CClock.EClockUnit.SECOND, (int) DateTime.Now.Subtract(this.mStart).TotalSeconds);
+                this.mClock.UpdateLimit(CClock.EClockUnit.SECOND, this.mFisrtKeyPress ? 0 : (int) DateTime.Now.Subtract(this.mStart).TotalSeconds);
                 this.UpdateTimerTime();
             }
             base.StopInputControl(showResult);
