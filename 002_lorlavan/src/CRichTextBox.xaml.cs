@@ -89,16 +89,9 @@ namespace lorlavan {
 				else
 					return startPointer;
 
-			TextPointer result = startPointer;
-			if (charOffset > 0) {
-				// Moves by the offset; an offset past the content gives the content's end.
-				result = startPointer.GetPositionAtOffset(charOffset, LogicalDirection.Forward) ?? navigator;
-			} 
-			else {
-				// A negative offset before the content gives the content's start.
-				result = startPointer.GetPositionAtOffset(charOffset, LogicalDirection.Forward) ?? navigator;
-			}
-			return result;
+			// Moves by the offset; an offset past the content gives the content's end, a negative
+			// offset before the content its start.
+			return startPointer.GetPositionAtOffset(charOffset, LogicalDirection.Forward) ?? navigator;
 		}
 
 	}

@@ -38,11 +38,6 @@ namespace lorlavan.src
             foreach (char c in s)
             {
                 glyphTypeface.CharacterToGlyphMap.TryGetValue(c, out wIndexes[count++]);
-
-                if (count >= x)
-                {
-                    break;
-                }
             }
 
             int[] advance = new int[count];

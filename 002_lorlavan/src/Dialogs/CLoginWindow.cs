@@ -57,17 +57,10 @@ namespace lorlavan.src.Dialogs
                     mButtonLogin.IsEnabled = true;
                     return;
                 }
-                else
-                {
-                    mLabelError.Content = lorlavan.src.CLanguage.GetText(92, "CLoginWindow");
-                    mLabelError.Visibility = System.Windows.Visibility.Visible;
-                }
             }
-            else
-            {
-                mLabelError.Content = lorlavan.src.CLanguage.GetText(92, "CLoginWindow");
-                mLabelError.Visibility = System.Windows.Visibility.Visible;
-            }
+
+            mLabelError.Content = lorlavan.src.CLanguage.GetText(92, "CLoginWindow");
+            mLabelError.Visibility = System.Windows.Visibility.Visible;
 
             mButtonLogin.IsEnabled = true;
         }
