@@ -151,8 +151,7 @@ namespace CytaRen.CompareEngine
             {
                 // Trailing pilcrow characters are stripped from the separator of the last word
                 // only.
-                var _temp = wordList[wordList.Count - 1].pSeparator.TrimEnd('¶');
-                wordList[wordList.Count - 1].pSeparator = _temp;
+                wordList[wordList.Count - 1].pSeparator = wordList[wordList.Count - 1].pSeparator.TrimEnd('¶');
             }
             
             return wordList;
@@ -419,11 +418,11 @@ namespace CytaRen.CompareEngine
                 (_last.pTargetStart + _last.pLength < mTargetWordList.Count))
             {
                 // Words after the last run on either side form a trailing unsynced subsegment.
-                int _start = _last.pSourceStart + _last.pLength;
-                int _targetStart2 = _last.pTargetStart + _last.pLength;
+                int _restSourceStart = _last.pSourceStart + _last.pLength;
+                int _restTargetStart = _last.pTargetStart + _last.pLength;
                 int _sourceLength = mSourceWordList.Count - (_last.pSourceStart + _last.pLength);
                 int _targetLength = mTargetWordList.Count - (_last.pTargetStart + _last.pLength);
-                mSubsegmentList.Add(new CSubsegment(this, _start, _targetStart2, _sourceLength, _targetLength, false));
+                mSubsegmentList.Add(new CSubsegment(this, _restSourceStart, _restTargetStart, _sourceLength, _targetLength, false));
             }
         }
 
@@ -438,7 +437,7 @@ namespace CytaRen.CompareEngine
             // checks whether the part after that starts, in its source, with the stored target
             // word.
             int _state = 0;
-            CSubsegment _storedSubsSegment = null;
+            CSubsegment _storedSubsegment = null;
             CSubsegment _storedHitSubsegment = null;
             string _storedWord = "";
 
@@ -457,7 +456,7 @@ namespace CytaRen.CompareEngine
                                 // crossed.
                                 _storedWord = mTargetWordList[_subseg.pTargetStart + _subseg.pTargetLength - 1].pWord;
                                 _state = 1;
-                                _storedSubsSegment = _subseg;
+                                _storedSubsegment = _subseg;
                             }
                         } break;
 
@@ -489,15 +488,15 @@ namespace CytaRen.CompareEngine
                                 if (_storedWord == _str)
                                 {
                                     // Equal words matched, mark it as error
-                                    CWord _wrd = mTargetWordList[_storedSubsSegment.pTargetStart + _storedSubsSegment.pTargetLength - 1];
-                                    CWord _wrd2 = mSourceWordList[_subseg.pSourceStart];
+                                    CWord _storedTargetWord = mTargetWordList[_storedSubsegment.pTargetStart + _storedSubsegment.pTargetLength - 1];
+                                    CWord _matchedSourceWord = mSourceWordList[_subseg.pSourceStart];
                                     // A crossing is found. The stored target word and this source
                                     // word are paired and marked as crossing together with the
                                     // one-word run. The run then grows by one word on each side,
                                     // one target word back and one source word forward, while its
                                     // neighbours lose these words.
-                                    _wrd2.Sync(_wrd, ESyncType.Perfect);
-                                    _wrd2.SetPairCross();
+                                    _matchedSourceWord.Sync(_storedTargetWord, ESyncType.Perfect);
+                                    _matchedSourceWord.SetPairCross();
                                     mSourceWordList[_storedHitSubsegment.pSourceStart].SetPairCross();
 
                                     // Win pair for coresponding subsegment
@@ -507,7 +506,7 @@ namespace CytaRen.CompareEngine
 
                                     // Lengths and start are clamped at 0 so the shifts never make
                                     // them negative.
-                                    _storedSubsSegment.pTargetLength = Math.Max(_storedSubsSegment.pTargetLength - 1, 0);
+                                    _storedSubsegment.pTargetLength = Math.Max(_storedSubsegment.pTargetLength - 1, 0);
 
                                     // Wine last word in suspicious subsegment
                                     _subseg.pSourceStart += 1;
@@ -523,7 +522,7 @@ namespace CytaRen.CompareEngine
                                     {
                                         _storedWord = mTargetWordList[_subseg.pTargetStart + _subseg.pTargetLength - 1].pWord;
                                         _state = 1;
-                                        _storedSubsSegment = _subseg;
+                                        _storedSubsegment = _subseg;
                                     }
                                 }
                             }

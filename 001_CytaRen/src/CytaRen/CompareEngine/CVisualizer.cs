@@ -33,7 +33,7 @@ namespace CytaRen.CompareEngine
                                           RichTextBox targetRTB)
         {
             // Do not highlight source text in case of several segments
-            RichTextBox _dummy = (segmentList.Count > 1) ? null : sourceRTB;
+            RichTextBox _highlightedSourceRTB = (segmentList.Count > 1) ? null : sourceRTB;
 
             // Errors of all segments go into one list, so a single sort orders them across segment
             // borders before anything is highlighted.
@@ -53,7 +53,7 @@ namespace CytaRen.CompareEngine
                 {
                     // If one error fails, it is logged and skipped, and the remaining errors are
                     // still highlighted.
-                    _error.HighlightInRTB(_dummy, targetRTB);
+                    _error.HighlightInRTB(_highlightedSourceRTB, targetRTB);
                 }
                 catch (Exception ex)
                 {
@@ -205,7 +205,7 @@ namespace CytaRen.CompareEngine
             int _startIndex = 0;
             // One format index per character of the concatenated item texts. The index becomes the
             // highlight-N class in the HTML, and 0 leaves the text plain.
-            int[] _formatttingTable = new int[_charCount];
+            int[] _formattingTable = new int[_charCount];
             StringBuilder _sb = new StringBuilder();
             foreach (CDiffItem _diffItem in differences)
             {
@@ -215,7 +215,7 @@ namespace CytaRen.CompareEngine
                 {
                     case EDiffType.Insert:
                         {
-                            SetFormattingToArray(_formatttingTable, _startIndex,
+                            SetFormattingToArray(_formattingTable, _startIndex,
                                                  _startIndex + _diffItem.pText.Length,
                                                  CSourceWordMisingError.kSourceWordMissingFmtIndex);
                         }
@@ -223,7 +223,7 @@ namespace CytaRen.CompareEngine
 
                     case EDiffType.Delete:
                         {
-                            SetFormattingToArray(_formatttingTable, _startIndex,
+                            SetFormattingToArray(_formattingTable, _startIndex,
                                                  _startIndex + _diffItem.pText.Length,
                                                  CTargetWordSuperfluousError.kTargetWordSuperfluousFmtIndex);
                         }
@@ -231,7 +231,7 @@ namespace CytaRen.CompareEngine
 
                     case EDiffType.Mismatch:
                         {
-                            SetFormattingToArray(_formatttingTable, _startIndex,
+                            SetFormattingToArray(_formattingTable, _startIndex,
                                                  _startIndex + _diffItem.pText.Length,
                                                  CWordMismatchError.kWordMismatchFmtIndex);
                         }
@@ -257,11 +257,11 @@ namespace CytaRen.CompareEngine
                 int _count = Math.Min(lineLength, _diffText.Length - _i);
                 // The row's error count is the number of highlighted characters in it, so a row
                 // with three highlighted characters gets three X marks.
-                int _errCount = _formatttingTable.Skip(_i).Take(_count).Count(val => { return val > 0; });
+                int _errCount = _formattingTable.Skip(_i).Take(_count).Count(val => { return val > 0; });
                 _reportList.Add(new CReportRow(_diffText.Substring(_i, _count), _errCount));
             }
 
-            ExportToHTML(_reportList, _formatttingTable, filename, footnotes, hiddenFootnotes, header, generated);
+            ExportToHTML(_reportList, _formattingTable, filename, footnotes, hiddenFootnotes, header, generated);
         }
 
 
@@ -384,10 +384,10 @@ namespace CytaRen.CompareEngine
                                  string filename, List<string> footnotes,
                                  List<string> hiddenFootnotes, string header, string generated)
         {
-            // _count is the absolute offset of the current row's first character in
+            // _rowOffset is the absolute offset of the current row's first character in
             // formattingTable, which must cover the summed length of all rows.
             StreamWriter _writer = null;
-            int _count = 0;
+            int _rowOffset = 0;
             try
             {
                 _writer = new StreamWriter(filename);
@@ -405,14 +405,14 @@ namespace CytaRen.CompareEngine
 
                     for (int _i = 0; _i < _row.pLine.Length; ++_i)
                     {
-                        if (formattingTable[_count + _i] != _prevFormat)
+                        if (formattingTable[_rowOffset + _i] != _prevFormat)
                         {
                             if (_prevFormat > 0)
                             {
                                 _writer.Write("</span>");
                             }
 
-                            _prevFormat = formattingTable[_count + _i];
+                            _prevFormat = formattingTable[_rowOffset + _i];
                             if (_prevFormat != 0)
                             {
                                 _writer.Write("<span class=\"highlight-{0}\">", _prevFormat);
@@ -462,7 +462,7 @@ namespace CytaRen.CompareEngine
                     _writer.WriteLine("</td><td class=\"cell\"><span class=\"bold\">{0}</span></td></tr>",
                                       new string('X', _row.pErrorCount));
 
-                    _count += _row.pLine.Length;
+                    _rowOffset += _row.pLine.Length;
                 }
 
                 // The header is written verbatim and has to open the table that is closed here.

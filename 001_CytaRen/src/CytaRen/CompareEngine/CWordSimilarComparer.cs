@@ -23,8 +23,8 @@ namespace CytaRen.CompareEngine
 					count += d.text.Length;
 				}
 			}
-			var ratioX = (float)count / (float)x.pWord.Length;
-			var ratioY = (float)count / (float)y.pWord.Length;
+			var ratioX = (float)count / x.pWord.Length;
+			var ratioY = (float)count / y.pWord.Length;
 			return ratioX >= kSimilarMatchBoundary && ratioY >= kSimilarMatchBoundary;
 		}
 

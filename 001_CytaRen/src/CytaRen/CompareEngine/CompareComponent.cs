@@ -276,7 +276,7 @@ namespace CytaRen.CompareEngine
             {
                 // Completeness is one minus the error share, e.g. 5 errors over 50 source
                 // characters gives 0.9; it drops below 0 when errors exceed the source length.
-                float prem = ((float)errCount / (float)sourceString.Length) * 100.0f;
+                float prem = ((float)errCount / sourceString.Length) * 100.0f;
                 pCompleteness = (100.0f - prem) / 100.0f;
                 CVisualizer.VisualizeInRTB(resultList, pSourceRTB, pTargetRTB);
             }
@@ -299,7 +299,7 @@ namespace CytaRen.CompareEngine
             if (totalWords == 0)
                 pCompleteness = 1.0f;
             else
-                pCompleteness = ((float)completeWords * 1) / ((float)totalWords * 1);
+                pCompleteness = (float)completeWords / totalWords;
         }
 
 		/// <summary>
@@ -338,7 +338,6 @@ namespace CytaRen.CompareEngine
             var list = diff.diff_main(target, source);
             List<CDiffItem> resultList = new List<CDiffItem>();
 
-            int len = 0;
             for (int i = 0; i < list.Count; i++)
             {
             	var item = list[i];
@@ -359,12 +358,10 @@ namespace CytaRen.CompareEngine
                                 if (item.text.Length < txt.Length)
                                 {
                                     resultList.Add(new CDiffItem(new string(CConstant.kSourceWordMisingChar, txt.Length - minLen), EDiffType.Insert));
-                                    len += (txt.Length - minLen);
                                 }
                                 else if (item.text.Length > txt.Length)
                                 {
                                     resultList.Add(new CDiffItem(item.text.Substring(minLen), EDiffType.Delete));
-                                    len += (item.text.Length - minLen);
                                 }
 
                                 // Skips the INSERT just consumed.
@@ -373,7 +370,6 @@ namespace CytaRen.CompareEngine
                             else
                             {
                                 resultList.Add(new CDiffItem(item.text, EDiffType.Delete));
-                                len += item.text.Length;
                             }                            
                             break;
                         }
@@ -382,14 +378,12 @@ namespace CytaRen.CompareEngine
                             // Missing source text is shown as that many marker characters, not as
                             // the source text itself.
                             resultList.Add(new CDiffItem(new string(CConstant.kSourceWordMisingChar, item.text.Length), EDiffType.Insert));
-                            len += item.text.Length;
                             break;
                         }
 
                     case DiffMatchPatch.Operation.EQUAL:
                         {
                             resultList.Add(new CDiffItem(item.text, EDiffType.Equal));
-                            len += item.text.Length;
                             break;
                         }
                 }

@@ -93,23 +93,23 @@ namespace CytaRen.CompareEngine
         {
             // The boxes use the segment's plain-text offset pOffset; the report path uses
             // pRTFOffset instead.
-            int rtfOffset = mTextSegment.pOffset;
+            int rtbOffset = mTextSegment.pOffset;
             var sourceWord = mTextSegment.mSourceWordList[mSourceIndex];
 
 			if (sourceRTB != null)
             {
 				if (pSeparatorMismatch)
-                    sourceWord.HighlightSeparator(sourceRTB, rtfOffset, CConstant.kWordMismatchColor);
+                    sourceWord.HighlightSeparator(sourceRTB, rtbOffset, CConstant.kWordMismatchColor);
 				if (pWordMismatch)
-                    sourceWord.Highlight(sourceRTB, rtfOffset, CConstant.kWordMismatchColor);
+                    sourceWord.Highlight(sourceRTB, rtbOffset, CConstant.kWordMismatchColor);
 			}
 
             if (targetRTB != null)
             {
 				if (pSeparatorMismatch)
-                    sourceWord.pLink.HighlightSeparator(targetRTB, rtfOffset, CConstant.kWordMismatchColor);
+                    sourceWord.pLink.HighlightSeparator(targetRTB, rtbOffset, CConstant.kWordMismatchColor);
 				if (pWordMismatch)
-                    sourceWord.pLink.Highlight(targetRTB, rtfOffset, CConstant.kWordMismatchColor);
+                    sourceWord.pLink.Highlight(targetRTB, rtbOffset, CConstant.kWordMismatchColor);
             }
         }
 
@@ -364,7 +364,7 @@ namespace CytaRen.CompareEngine
                 int pos = firstWord.pTextPosition + rtfOffset + i;
                 // Positions past the end of the table are skipped instead of throwing.
                 if (pos < formattingTable.Length)
-                formattingTable[firstWord.pTextPosition + rtfOffset + i] = kTargetWordSuperfluousFmtIndex;
+                formattingTable[pos] = kTargetWordSuperfluousFmtIndex;
             }
 
 			var indexList = new List<int>();
@@ -425,26 +425,26 @@ namespace CytaRen.CompareEngine
 
         public override void HighlightInRTB(RichTextBox sourceRTB, RichTextBox targetRTB)
         {
-            int rtfOffset = mTextSegment.pOffset;
+            int rtbOffset = mTextSegment.pOffset;
             var firstWord = mTextSegment.mSourceWordList[mSourceWord];
             var secondWord = mTextSegment.mSourceWordList[mSourceWord2];
 
 			if (sourceRTB != null)
             {
-                firstWord.Highlight(sourceRTB, rtfOffset, CConstant.kSwappedWordColor);
-                secondWord.Highlight(sourceRTB, rtfOffset, CConstant.kSwappedWordColor);
+                firstWord.Highlight(sourceRTB, rtbOffset, CConstant.kSwappedWordColor);
+                secondWord.Highlight(sourceRTB, rtbOffset, CConstant.kSwappedWordColor);
                 // Overwrites the last character of the first word's string form with the swap
                 // marker; in the target box the second word's link takes it.
-                sourceRTB.SelectionStart = firstWord.pTextPosition + firstWord.ToString().Length + rtfOffset - 1;
+                sourceRTB.SelectionStart = firstWord.pTextPosition + firstWord.ToString().Length + rtbOffset - 1;
                 sourceRTB.SelectionLength = 1;
                 sourceRTB.SelectedText = CConstant.kSwappedWordChar.ToString();
             }
 
             if (targetRTB != null)
             {
-                firstWord.pLink.Highlight(targetRTB, rtfOffset, CConstant.kSwappedWordColor);
-                secondWord.pLink.Highlight(targetRTB, rtfOffset, CConstant.kSwappedWordColor);
-                targetRTB.SelectionStart = secondWord.pLink.pTextPosition + secondWord.pLink.ToString().Length + rtfOffset - 1;
+                firstWord.pLink.Highlight(targetRTB, rtbOffset, CConstant.kSwappedWordColor);
+                secondWord.pLink.Highlight(targetRTB, rtbOffset, CConstant.kSwappedWordColor);
+                targetRTB.SelectionStart = secondWord.pLink.pTextPosition + secondWord.pLink.ToString().Length + rtbOffset - 1;
                 targetRTB.SelectionLength = 1; 
                 targetRTB.SelectedText = CConstant.kSwappedWordChar.ToString();
             }
@@ -481,8 +481,8 @@ namespace CytaRen.CompareEngine
         public override int GetErrorStart()
         {
             // The start comes from the second word, mSourceWord2.
-            var firstWord = mTextSegment.mSourceWordList[mSourceWord2];
-            return firstWord.pTextPosition;
+            var secondWord = mTextSegment.mSourceWordList[mSourceWord2];
+            return secondWord.pTextPosition;
         }
 
 		public override int GetErrorCount(EErrorCounting countingType)
@@ -517,18 +517,18 @@ namespace CytaRen.CompareEngine
 
         public override void HighlightInRTB(RichTextBox sourceRTB, RichTextBox targetRTB)
         {
-            int rtfOffset = mTextSegment.pOffset;
+            int rtbOffset = mTextSegment.pOffset;
             var firstWord = mTextSegment.mSourceWordList[mSourceWord];
             var secondWord = mTextSegment.mSourceWordList[mSourceWord + 1];
 
             if (sourceRTB != null)
             {
-                firstWord.Highlight(sourceRTB, rtfOffset, CConstant.kMissingSpaceColor);                
-                secondWord.Highlight(sourceRTB, rtfOffset, CConstant.kMissingSpaceColor);
+                firstWord.Highlight(sourceRTB, rtbOffset, CConstant.kMissingSpaceColor);                
+                secondWord.Highlight(sourceRTB, rtbOffset, CConstant.kMissingSpaceColor);
             }
             if (targetRTB != null)
             {
-                firstWord.pLink.Highlight(targetRTB, rtfOffset, CConstant.kMissingSpaceColor);
+                firstWord.pLink.Highlight(targetRTB, rtbOffset, CConstant.kMissingSpaceColor);
             }
 
         }
@@ -542,7 +542,7 @@ namespace CytaRen.CompareEngine
 
         public override string GetErrorString()
         {
-            return mTextSegment.mSourceWordList[mSourceWord].pWord + " " + mTextSegment.mSourceWordList[mSourceWord + 1]; ;
+            return mTextSegment.mSourceWordList[mSourceWord].pWord + " " + mTextSegment.mSourceWordList[mSourceWord + 1];
         }
 
         public override int GetErrorStart()
@@ -587,12 +587,12 @@ namespace CytaRen.CompareEngine
 
         public override void HighlightInRTB(RichTextBox sourceRTB, RichTextBox targetRTB)
         {
-            int rtfOffset = mTextSegment.pOffset;
+            int rtbOffset = mTextSegment.pOffset;
             var firstWord = mTextSegment.mSourceWordList[mSourceWord];
             
             if (targetRTB != null)
             {
-               firstWord.pLink.HighlightSeparator(targetRTB, rtfOffset, CConstant.kMissingSpaceColor);
+               firstWord.pLink.HighlightSeparator(targetRTB, rtbOffset, CConstant.kMissingSpaceColor);
             }
 
         }
@@ -606,7 +606,7 @@ namespace CytaRen.CompareEngine
 
         public override string GetErrorString()
         {
-            return mTextSegment.mSourceWordList[mSourceWord].pWord + " " + mTextSegment.mSourceWordList[mSourceWord + 1]; ;
+            return mTextSegment.mSourceWordList[mSourceWord].pWord + " " + mTextSegment.mSourceWordList[mSourceWord + 1];
         }
 
         public override int GetErrorStart()
@@ -647,7 +647,7 @@ namespace CytaRen.CompareEngine
 
         public override void HighlightInRTB(RichTextBox sourceRTB, RichTextBox targetRTB)
         {
-            int rtfOffset = mTextSegment.pOffset;
+            int rtbOffset = mTextSegment.pOffset;
             var firstSourceWord = mTextSegment.mSourceWordList[mSourceWord];
             var secondSourceWord = mTextSegment.mSourceWordList[mSourceWord + 2];
             var firstTargetWord = mTextSegment.mTargetWordList[mTargetWord];
@@ -655,13 +655,13 @@ namespace CytaRen.CompareEngine
 
             if (sourceRTB != null)
             {
-                firstSourceWord.Highlight(sourceRTB, rtfOffset, CConstant.kDoubleSwappedWordColor);
-                secondSourceWord.Highlight(sourceRTB, rtfOffset, CConstant.kDoubleSwappedWordColor);
+                firstSourceWord.Highlight(sourceRTB, rtbOffset, CConstant.kDoubleSwappedWordColor);
+                secondSourceWord.Highlight(sourceRTB, rtbOffset, CConstant.kDoubleSwappedWordColor);
             }
             if (targetRTB != null)
             {
-                firstTargetWord.Highlight(targetRTB, rtfOffset, CConstant.kDoubleSwappedWordColor);
-                secondTargetWord.Highlight(targetRTB, rtfOffset, CConstant.kDoubleSwappedWordColor);
+                firstTargetWord.Highlight(targetRTB, rtbOffset, CConstant.kDoubleSwappedWordColor);
+                secondTargetWord.Highlight(targetRTB, rtbOffset, CConstant.kDoubleSwappedWordColor);
             }
         }
 

@@ -79,15 +79,15 @@ namespace CytaRen.CompareEngine
 		/// <summary>
 		/// Leaves the box's selection on the highlighted range.
 		/// </summary>
-		public static void HighlightInRTB( RichTextBox r, int start, int length, Color c )
+		public static void HighlightInRTB( RichTextBox box, int start, int length, Color color )
 		{
-			if ( r == null )
+			if ( box == null )
 			{
 				return;
 			}
-			r.SelectionStart = start;
-			r.SelectionLength = length;
-			r.SelectionBackColor = c;
+			box.SelectionStart = start;
+			box.SelectionLength = length;
+			box.SelectionBackColor = color;
 		}
 
 		/// <summary>
