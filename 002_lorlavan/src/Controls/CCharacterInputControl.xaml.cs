@@ -76,8 +76,7 @@ namespace lorlavan.src.Controls {
         }
 
         private void ShowFingerImage(String uriStr) {
-            BitmapImage b = new BitmapImage(new Uri(uriStr));
-            KB.Source = b;
+            KB.Source = new BitmapImage(new Uri(uriStr));
         }
 
         private void SetCharacterLabel(String character) {
@@ -144,13 +143,13 @@ namespace lorlavan.src.Controls {
             // Fades the written character from fully opaque to transparent over milisec
             // milliseconds.
             Duration duration = new Duration(TimeSpan.FromMilliseconds(milisec));
-            DoubleAnimation a1 = new DoubleAnimation(1.0, 0.0, duration);
-            mLabelWrittenChar.BeginAnimation(OpacityProperty, a1);
+            DoubleAnimation fadeOut = new DoubleAnimation(1.0, 0.0, duration);
+            mLabelWrittenChar.BeginAnimation(OpacityProperty, fadeOut);
         }
 
         private void OpacityAnimation2(int milisec) {
-            DoubleAnimation a2 = new DoubleAnimation(0.0, 1.0, new Duration(TimeSpan.FromMilliseconds(milisec)));
-            mCanvas1.BeginAnimation(OpacityProperty, a2);
+            DoubleAnimation fadeIn = new DoubleAnimation(0.0, 1.0, new Duration(TimeSpan.FromMilliseconds(milisec)));
+            mCanvas1.BeginAnimation(OpacityProperty, fadeIn);
         }
 
         /// <summary>
@@ -199,13 +198,13 @@ namespace lorlavan.src.Controls {
             // value.
             mLabelWrittenChar.BeginAnimation(OpacityProperty, null);
 
-            TransformGroup g = new TransformGroup();
+            TransformGroup identity = new TransformGroup();
             // Identity scale and rotation centred on the label. With the XAML size of 98 the
             // centre is 49, 49.
-            g.Children.Add(new ScaleTransform(1.0, 1.0, this.mLabelExpectedChar.Width/2, this.mLabelExpectedChar.Height/2));
-            g.Children.Add(new RotateTransform(0.0, mLabelExpectedChar.Width/2, this.mLabelExpectedChar.Height/2)); 
+            identity.Children.Add(new ScaleTransform(1.0, 1.0, this.mLabelExpectedChar.Width/2, this.mLabelExpectedChar.Height/2));
+            identity.Children.Add(new RotateTransform(0.0, mLabelExpectedChar.Width/2, this.mLabelExpectedChar.Height/2)); 
 
-            this.mLabelExpectedChar.RenderTransform = g;
+            this.mLabelExpectedChar.RenderTransform = identity;
             mLabelExpectedChar.BeginAnimation(OpacityProperty, null);
         }
 
@@ -253,7 +252,7 @@ namespace lorlavan.src.Controls {
 
             // according to structure trying to find grid
             while (parent != null && !(parent is Grid)) {
-                parent = (DependencyObject)((FrameworkElement)parent).Parent;
+                parent = ((FrameworkElement)parent).Parent;
             }
 
 

@@ -172,8 +172,7 @@ namespace lorlavan.src.Controls
                 if (progress >= 50)
                     mProgressName.Foreground = new SolidColorBrush(Colors.White);
 
-                Color color = GetColor(progress);
-                SetColor(color);
+                SetColor(GetColor(progress));
             }
         }
 

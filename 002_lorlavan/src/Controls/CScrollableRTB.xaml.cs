@@ -84,21 +84,21 @@ namespace lorlavan.src.Controls {
         }
 
 
-        public void Init(String p, bool textRepeat) {
-            this.mText = p;
+        public void Init(String text, bool textRepeat) {
+            this.mText = text;
             this.mTextRepeat = textRepeat;
 
         }
 
-        public void Init(String p) {
-            this.Init(p, false);
+        public void Init(String text) {
+            this.Init(text, false);
         }
 
         /// <summary>
         /// Joined with "\r\n" so that PrepareText splits it back into the same lines.
         /// </summary>
-        public void Init(List<String> p) {
-            this.Init(String.Join("\r\n", p), false);
+        public void Init(List<String> lines) {
+            this.Init(String.Join("\r\n", lines), false);
         }
 
         /// <summary>
@@ -114,10 +114,10 @@ namespace lorlavan.src.Controls {
             int repeats = 20;
             if (!this.mTextRepeat) repeats = 0;
 
-            List<string> textline = this.mText.Split(new string[] { "\r\n" }, StringSplitOptions.None).ToList();
-            int size = textline.Count;
+            List<string> lines = this.mText.Split(new string[] { "\r\n" }, StringSplitOptions.None).ToList();
+            int size = lines.Count;
             for (int i = 0; i < size; i++) {
-                textline[i] += " ";
+                lines[i] += " ";
                 // With the repeat flag on, the number of marks grows with the line count. For
                 // example, 30 lines with RowsMin 10 give 30 / 5 = 6 marks per line, and never fewer
                 // than 1. With it off no marks are added.
@@ -128,12 +128,12 @@ namespace lorlavan.src.Controls {
                 for (int j = 0; j < repeats; j++) {
                     // Even and odd lines get different marks, so neighbouring lines can be told
                     // apart.
-                    textline[i] += ((i % 2 == 0) ? Utils.TEXTLINES_MARK_EVEN : Utils.TEXTLINES_MARK_ODD);
+                    lines[i] += ((i % 2 == 0) ? Utils.TEXTLINES_MARK_EVEN : Utils.TEXTLINES_MARK_ODD);
                 }
-                textline[i] += " ";
+                lines[i] += " ";
             }
 
-            this.mWinFormsRTB1.Init(textline);
+            this.mWinFormsRTB1.Init(lines);
         }
 
         // Event handlers

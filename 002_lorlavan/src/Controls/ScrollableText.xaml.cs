@@ -202,12 +202,12 @@ namespace lorlavan.src.Controls
             }));
         }
 
-        private void AddTextBlock(string Text)
+        private void AddTextBlock(string text)
         {
             var line = new TextBlock();
             line.FontSize = mFontSize;
             line.FontFamily = new FontFamily(mFontFamilyName);
-            line.Text = Text;
+            line.Text = text;
             line.Margin = new Thickness(mCanvas.Margin.Left, mTopIndent, 0, 0);
 
             mCanvas.Children.Add(line);
