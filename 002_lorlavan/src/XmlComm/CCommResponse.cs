@@ -6,13 +6,13 @@ namespace lorlavan.src.XmlComm {
 
         public static EResponseType GetResponseType(String xml) {
             EResponseType type;
-            XmlElement root = CCommResponse.GetRootElement(xml, out type);
+            CCommResponse.GetRootElement(xml, out type);
             return type;
         }
 
         public static EResponseType GetResponseType(XmlDocument xmlDoc) {
             EResponseType type;
-            XmlElement root = CCommResponse.GetRootElement(xmlDoc, out type);
+            CCommResponse.GetRootElement(xmlDoc, out type);
             return type;
         }
 
@@ -23,14 +23,12 @@ namespace lorlavan.src.XmlComm {
             respType = new EResponseType();
             try {
                 xmlDoc.LoadXml(xml);
-            } catch (System.Xml.XmlException ex) {
+            } catch (System.Xml.XmlException) {
                 // Text that is not valid XML gives FAULT and a null root.
                 respType = EResponseType.FAULT;
                 return null;
             }
         
-            XmlElement root = xmlDoc.DocumentElement;
-
             return CCommResponse.GetRootElement(xmlDoc, out respType);
         }
 

@@ -60,9 +60,9 @@ namespace lorlavan.src.XmlComm {
         public override void LoadFromElement(XmlElement element) {
             // Bit flags: 1 sets pBlind, 2 sets pZavys, so 3 sets both. A missing attribute gives
             // an empty string and int.Parse throws.
-            int dce = int.Parse(element.GetAttribute("design-module-editable"));
-            mBlind = (dce & 1) != 0;
-            mZavys = (dce & 2) != 0;
+            int flags = int.Parse(element.GetAttribute("design-module-editable"));
+            mBlind = (flags & 1) != 0;
+            mZavys = (flags & 2) != 0;
             mLang = element.GetAttribute("lang");
             mType = element.GetAttribute("type");
             mName = element.GetAttribute("name");

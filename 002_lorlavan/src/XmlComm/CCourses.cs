@@ -22,8 +22,8 @@ namespace lorlavan.src.XmlComm {
 
             // Anchors are numbered 1..count through the ANCHOR_NAME format.
             for (int i = 1; i <= count; i++) {
-                string str = string.Format(CNames.ANCHOR_NAME, i);
-                XmlElement child = (XmlElement)element.GetElementsByTagName(str)[0];
+                string anchorName = string.Format(CNames.ANCHOR_NAME, i);
+                XmlElement child = (XmlElement)element.GetElementsByTagName(anchorName)[0];
 
                 CCourse course = new CCourse();
 

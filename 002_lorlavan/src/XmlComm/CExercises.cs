@@ -9,11 +9,11 @@ namespace lorlavan.src.XmlComm {
         public void LoadFromElement(XmlElement element) {
             // Children are expected as anchors numbered 1..count. Existing items are not cleared,
             // so loading twice appends.
-            int tmp = int.Parse(element.GetAttribute("count"), NumberStyles.Any, CultureInfo.InvariantCulture);
+            int count = int.Parse(element.GetAttribute("count"), NumberStyles.Any, CultureInfo.InvariantCulture);
 
-            for (int i = 1; i <= tmp; i++) {
-                string str = string.Format(CNames.ANCHOR_NAME, i);
-                XmlElement child = (XmlElement)element.GetElementsByTagName(str)[0];
+            for (int i = 1; i <= count; i++) {
+                string anchorName = string.Format(CNames.ANCHOR_NAME, i);
+                XmlElement child = (XmlElement)element.GetElementsByTagName(anchorName)[0];
 
                 CExercise exer = CExercise.CreateObject(CXmlLoader.ElementType(child));
                 exer.LoadFromElement(child);

@@ -23,12 +23,12 @@ namespace lorlavan.src.XmlComm {
         /// </summary>
         protected string pResults {
             get {
-                String mResults = null;
+                String results = null;
                 for (int i = 0; this.mResultItems != null && i < this.mResultItems.Count; i++) {
-                    if (mResults == null) mResults = "";
-                    mResults += this.GetDBString(this.mResultItems[i].pName) + " ; " + this.mResultItems[i].pValue.ToString() + ";";
+                    if (results == null) results = "";
+                    results += this.GetDBString(this.mResultItems[i].pName) + " ; " + this.mResultItems[i].pValue.ToString() + ";";
                 }
-                return mResults;
+                return results;
             }
             set{
 
@@ -86,13 +86,13 @@ namespace lorlavan.src.XmlComm {
         /// <summary>
         /// Only this constructor turns the nth-bit flag on.
         /// </summary>
-        public CResutAction(int exerciseType, int exercise, int nextExercise, List<CResultItem> resultsItems, int setNthBit, String report) {
+        public CResutAction(int exerciseType, int exercise, int nextExercise, List<CResultItem> resultsItems, int nthBit, String report) {
             this.mExerciseType = exerciseType;
             this.mExercise = exercise;
             this.mNextExercise = nextExercise;
             this.mReport = report;
             this.mResultItems = resultsItems;
-            this.mNthBit = setNthBit;
+            this.mNthBit = nthBit;
             this.mSetNthBit = true;
         }
 

@@ -23,14 +23,14 @@ namespace lorlavan.src.XmlComm
         {
             XmlTextWriter resultXml = new XmlTextWriter(CommunicationProtokol.Get().GetResponseFile().FullName, Encoding.Unicode);
 
-            String query = "<Result><Exercise";
+            String reply = "<Result><Exercise";
             // The number is followed by a space, so exercise 3 becomes Exercise="3 ".
-            query += " Exercise=\"" + LorlaVan.mCurrentExercise + " \" >";
+            reply += " Exercise=\"" + LorlaVan.mCurrentExercise + " \" >";
             // Inserted as raw markup, so it must already be a well-formed XML fragment.
-            query += mResult;
-            query += "</Exercise></Result>";
+            reply += mResult;
+            reply += "</Exercise></Result>";
 
-            resultXml.WriteRaw(query);
+            resultXml.WriteRaw(reply);
             resultXml.Close();
         }
     }
