@@ -245,12 +245,12 @@ namespace lorlavan.src.Dialogs
                 item.Content = "HELP";
                 mListBoxCourses.Items.Add(item);
 
-                String temp2 = "";
+                String lessonName = "";
                 int nLesson = 0;
 
                 foreach (CLesson lesson in course.Items)
                 {
-                    temp2 = lesson.Name;
+                    lessonName = lesson.Name;
 
                     // nLesson is 1-based. The odd branch passes nLesson % 2 == 0, which is false
                     // there, so every lesson item gets false.
@@ -269,13 +269,13 @@ namespace lorlavan.src.Dialogs
                             mListBoxCourses.Items.Add(item);
 
                             item = CListBoxUtils.CreateCourseListboxItem(mListBoxCourses.Items.Count, course, false);
-                            item.Content = temp2;
+                            item.Content = lessonName;
                             mListBoxCourses.Items.Add(item);
                         }
                         else
                         {
                             item = CListBoxUtils.CreateCourseListboxItem(mListBoxCourses.Items.Count, course, false);
-                            item.Content = temp2;
+                            item.Content = lessonName;
                             mListBoxCourses.Items.Add(item);
                         }
                     }
@@ -291,13 +291,13 @@ namespace lorlavan.src.Dialogs
                             mListBoxCourses.Items.Add(item);
 
                             item = CListBoxUtils.CreateCourseListboxItem(mListBoxCourses.Items.Count, course, nLesson % 2 == 0);
-                            item.Content = temp2;
+                            item.Content = lessonName;
                             mListBoxCourses.Items.Add(item);
                         }
                         else
                         {
                             item = CListBoxUtils.CreateCourseListboxItem(mListBoxCourses.Items.Count, course, nLesson % 2 == 0);
-                            item.Content = temp2;
+                            item.Content = lessonName;
                             mListBoxCourses.Items.Add(item);
                         }
                     }
@@ -344,12 +344,12 @@ namespace lorlavan.src.Dialogs
                 erMessage.RoughVersion = CGlobDefs.ZAVVY_ROUGH_VERSION;
                 erMessage.Action = CGlobDefs.ZAVVY_ACTION_UNKNOWN;
 
-                var errMessage = new CError();
-                errMessage.Type = CGlobDefs.ZAVVY_ERR_EXERCISE;
-                errMessage.Request = CGlobDefs.ZAVVY_ACTION_REQUEST;
-                errMessage.ErrorMessages = new List<CErrorMessages>();
+                var error = new CError();
+                error.Type = CGlobDefs.ZAVVY_ERR_EXERCISE;
+                error.Request = CGlobDefs.ZAVVY_ACTION_REQUEST;
+                error.ErrorMessages = new List<CErrorMessages>();
 
-                erMessage.MessageError = errMessage;
+                erMessage.MessageError = error;
 
                 string xmlMessage = CXmlUtils.Serialize(erMessage);   // serializace objektu do xml
 
@@ -442,9 +442,9 @@ namespace lorlavan.src.Dialogs
             // Hover colouring is skipped when the system directory path contains any of the three
             // DIR_SVYUKA strings.
             CListBoxUtils.Select(mListBoxCourses, -1);
-            var eh = System.Environment.SystemDirectory;
+            var systemDirectory = System.Environment.SystemDirectory;
 
-            if (eh.Contains(CGlobDefs.DIR_SVYUKA_lower) || eh.Contains(CGlobDefs.DIR_SVYUKA_upper) || eh.Contains(CGlobDefs.DIR_SVYUKA_text))
+            if (systemDirectory.Contains(CGlobDefs.DIR_SVYUKA_lower) || systemDirectory.Contains(CGlobDefs.DIR_SVYUKA_upper) || systemDirectory.Contains(CGlobDefs.DIR_SVYUKA_text))
             {
                 return;
             }
@@ -454,9 +454,9 @@ namespace lorlavan.src.Dialogs
         }
         private void mFrameIZav_MouseLeave(object sender, MouseEventArgs e)
         {
-            var eh = System.Environment.SystemDirectory;
+            var systemDirectory = System.Environment.SystemDirectory;
 
-            if (eh.Contains(CGlobDefs.DIR_SVYUKA_lower) || eh.Contains(CGlobDefs.DIR_SVYUKA_upper) || eh.Contains(CGlobDefs.DIR_SVYUKA_text))
+            if (systemDirectory.Contains(CGlobDefs.DIR_SVYUKA_lower) || systemDirectory.Contains(CGlobDefs.DIR_SVYUKA_upper) || systemDirectory.Contains(CGlobDefs.DIR_SVYUKA_text))
             {
                 return;
             }
@@ -497,7 +497,7 @@ namespace lorlavan.src.Dialogs
 
                 if (mMessages != null && mMessages.Count > 0)
                 {
-                    msg = ((CMessage)mMessages[0]).MessageMarquee.Text;
+                    msg = mMessages[0].MessageMarquee.Text;
                 }
 
                 if (msg.Contains(CStrResources.GetString(@"str002017")))
@@ -637,8 +637,7 @@ namespace lorlavan.src.Dialogs
         /// </summary>
         private void SetPhoneCanvasInvisible()
         {
-            Image diod = imageStartButton;
-            diod.Opacity = CGlobDefs.BUTTON_NORMAL_OPACITY;
+            imageStartButton.Opacity = CGlobDefs.BUTTON_NORMAL_OPACITY;
 
             mCanvasPhone.Visibility = Visibility.Hidden;
             mCanvasPhone.Visibility = Visibility.Hidden;
@@ -655,8 +654,6 @@ namespace lorlavan.src.Dialogs
         /// </summary>
         private void AnimateDiod()
         {
-            var diod = imageStartButton;
-
             const int FADEINTIME = 5;
             const int FADEOUTTIME = 6;
             const int STATIONERTIME = 7;
@@ -666,21 +663,21 @@ namespace lorlavan.src.Dialogs
 
             // Create a DoubleAnimation to fade the not selected option control
             DoubleAnimationUsingKeyFrames fadeInAnimation = new DoubleAnimationUsingKeyFrames();
-            var keyFrame20 = new EasingDoubleKeyFrame();
-            keyFrame20.Value = CGlobDefs.BUTTON_NORMAL_OPACITY;
-            keyFrame20.KeyTime = KeyTime.FromTimeSpan(new TimeSpan(0, 0, 0, 0, STATIONERTIME * CControlAnimation.LENGTHSTEP_SLOW));
-            fadeInAnimation.KeyFrames.Add(keyFrame20);
+            var stationaryFrame = new EasingDoubleKeyFrame();
+            stationaryFrame.Value = CGlobDefs.BUTTON_NORMAL_OPACITY;
+            stationaryFrame.KeyTime = KeyTime.FromTimeSpan(new TimeSpan(0, 0, 0, 0, STATIONERTIME * CControlAnimation.LENGTHSTEP_SLOW));
+            fadeInAnimation.KeyFrames.Add(stationaryFrame);
 
-            var keyFrame21 = new EasingDoubleKeyFrame();
-            keyFrame21.Value = 1.0;
-            keyFrame21.KeyTime = KeyTime.FromTimeSpan(new TimeSpan(0, 0, 0, 0, FADEINTIME * CControlAnimation.LENGTHSTEP_SLOW));
-            fadeInAnimation.KeyFrames.Add(keyFrame21);
+            var fadeInFrame = new EasingDoubleKeyFrame();
+            fadeInFrame.Value = 1.0;
+            fadeInFrame.KeyTime = KeyTime.FromTimeSpan(new TimeSpan(0, 0, 0, 0, FADEINTIME * CControlAnimation.LENGTHSTEP_SLOW));
+            fadeInAnimation.KeyFrames.Add(fadeInFrame);
 
-            var keyFrame22 = new EasingDoubleKeyFrame();
-            keyFrame22.Value = CGlobDefs.BUTTON_NORMAL_OPACITY;
-            keyFrame22.KeyTime = KeyTime.FromTimeSpan(new TimeSpan(0, 0, 0, 0, FADEOUTTIME * CControlAnimation.LENGTHSTEP_SLOW));
-            fadeInAnimation.KeyFrames.Add(keyFrame22);
-            Storyboard.SetTarget(fadeInAnimation, diod);
+            var fadeOutFrame = new EasingDoubleKeyFrame();
+            fadeOutFrame.Value = CGlobDefs.BUTTON_NORMAL_OPACITY;
+            fadeOutFrame.KeyTime = KeyTime.FromTimeSpan(new TimeSpan(0, 0, 0, 0, FADEOUTTIME * CControlAnimation.LENGTHSTEP_SLOW));
+            fadeInAnimation.KeyFrames.Add(fadeOutFrame);
+            Storyboard.SetTarget(fadeInAnimation, imageStartButton);
 
             Storyboard.SetTargetProperty(fadeInAnimation, new PropertyPath(Image.OpacityProperty));
 
@@ -713,7 +710,7 @@ namespace lorlavan.src.Dialogs
                 item.Content = CStrResources.GetString(@"str002006");		// Stahovani ze site
                 mListBoxCourses.Items.Add(item);
 
-                DownloadButton_Click((object)mLabelOk, new RoutedEventArgs());
+                DownloadButton_Click(mLabelOk, new RoutedEventArgs());
             }
         }
         /// <summary>
@@ -754,9 +751,9 @@ namespace lorlavan.src.Dialogs
         /// </summary>
         private bool CheckNewVersionAvailable()
         {
-            int version, rv;
+            int version, roughVersion;
             int.TryParse(CGlobDefs.ZAVVY_VERSION, out version);
-            int.TryParse(CGlobDefs.ZAVVY_ROUGH_VERSION, out rv);		// 251 -> 25
+            int.TryParse(CGlobDefs.ZAVVY_ROUGH_VERSION, out roughVersion);		// 251 -> 25
 
             int serverVersion = 0;
 
@@ -769,7 +766,7 @@ namespace lorlavan.src.Dialogs
                 CApplicationLog.LogError("CheckNewVersionAvailable. Error on Server (C3A-001)", error);
                 mLabelErrLog.Visibility = Visibility.Visible;
             }
-            return (version < serverVersion || rv < serverVersion / 10);
+            return (version < serverVersion || roughVersion < serverVersion / 10);
         }
         
         /// <summary>
@@ -788,8 +785,7 @@ namespace lorlavan.src.Dialogs
                 mLabelErrLog.Visibility = Visibility.Visible;
             }
 
-            bool b = res > 0;
-            return b;
+            return res > 0;
         }
         /// <summary>
         /// When the compare component reports false, the course list is replaced by one update
@@ -797,10 +793,8 @@ namespace lorlavan.src.Dialogs
         /// </summary>
         private void CheckMinVersion()
         {
-            bool returnvalue = CSystemUtils.InvokeCompareComponent("CheckConfigMinimalVersion");
-
             // show error
-            if (!returnvalue)
+            if (!CSystemUtils.InvokeCompareComponent("CheckConfigMinimalVersion"))
             {
                 mListBoxCourses.Items.Clear();
                 var item = CListBoxUtils.CreateErrorListboxItem(0);

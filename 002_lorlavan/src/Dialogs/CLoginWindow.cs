@@ -44,7 +44,7 @@ namespace lorlavan.src.Dialogs
                 user.LoadUser(CUsers.GetUsers()[index], CUsers.mGrade);
 
                 if (mTextBoxName.Text == user.mUserName &&
-                    mPasswordBox.Password.ToString() == user.mPassword)
+                    mPasswordBox.Password == user.mPassword)
                 {
                     CMainWindow window = new CMainWindow();
                     window.InitUser(CUsers.GetUsers()[index]);
@@ -128,7 +128,7 @@ namespace lorlavan.src.Dialogs
         private void mPasswordBox_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
             // Enter in the password box runs the same login as the button.
-            if (e.Key.CompareTo(System.Windows.Input.Key.Enter) == 0)
+            if (e.Key == System.Windows.Input.Key.Enter)
             {
                 ProcessLogin();
             }

@@ -147,9 +147,7 @@ namespace lorlavan.src.Dialogs
 
             Enums.ERROR_CODE result = CNorrolorCommUtils.CheckOut(xmlMessage);
 
-            bool bres = result == Enums.ERROR_CODE.ERR_OK;
-
-            return bres;
+            return result == Enums.ERROR_CODE.ERR_OK;
         }
         /// <summary>
         /// Fits the window to the primary screen. The background image is applied only when the

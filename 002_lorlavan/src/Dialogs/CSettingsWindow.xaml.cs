@@ -20,8 +20,8 @@ namespace lorlavan.src.Dialogs {
         private void mComboBoxProgressType_Initialized(object sender, EventArgs e) {
             // The setting key is the combo box's own name, so renaming the control in XAML changes
             // which stored value is read and written.
-            int data = CSettings.GetIntValue((mComboBoxProgressType as ComboBox).Name);
-            CsLib.Assert(data != int.MinValue);
+            int storedType = CSettings.GetIntValue(mComboBoxProgressType.Name);
+            CsLib.Assert(storedType != int.MinValue);
             // The stored value is used directly as an index, and OK stores (int)pType, so this
             // order must follow the numeric order of EType; a stored value outside 0..2 throws
             // IndexOutOfRangeException.
@@ -29,8 +29,8 @@ namespace lorlavan.src.Dialogs {
             arr[0] = new CItemProgress("__SETTINGS_WINDOW__PROGRESSBAR_LINE", CImageProgressbar.EType.LINE);
             arr[1] = new CItemProgress("__SETTINGS_WINDOW__PROGRESSBAR_COLUMN", CImageProgressbar.EType.COLUMN);
             arr[2] = new CItemProgress("__SETTINGS_WINDOW__PROGRESSBAR_HAND", CImageProgressbar.EType.HAND);
-            (mComboBoxProgressType as ComboBox).ItemsSource = arr;
-            (mComboBoxProgressType as ComboBox).SelectedItem = arr[data];
+            mComboBoxProgressType.ItemsSource = arr;
+            mComboBoxProgressType.SelectedItem = arr[storedType];
         }
 
         /// <summary>
@@ -53,11 +53,11 @@ namespace lorlavan.src.Dialogs {
             arr[10] = new CItemZoom("800%", 800);
             arr[11] = new CItemZoom("1200%", 1200);
 
-            int val = CSettings.GetIntValue(CSettings.ZOOM_NAME);
+            int storedZoom = CSettings.GetIntValue(CSettings.ZOOM_NAME);
 
             (sender as ComboBox).ItemsSource = arr;
             for (int i = 0; i < arr.Length; i++) {
-                if (arr[i].pVal == val) {
+                if (arr[i].pVal == storedZoom) {
                     (sender as ComboBox).SelectedItem = arr[i];
                     return;
                 }
@@ -72,15 +72,15 @@ namespace lorlavan.src.Dialogs {
         /// </summary>
         private void mButtonOK_Click(object sender, RoutedEventArgs e) {
             // With no selection the window closes and nothing is saved.
-            if ((CItemProgress)mComboBoxProgressType.SelectedItem == null ||
-                (CItemZoom)mComboBoxZoom.SelectedItem == null) {
+            if (mComboBoxProgressType.SelectedItem == null ||
+                mComboBoxZoom.SelectedItem == null) {
                 // something strange 
                 this.Close();
             }
             else {
                 // save changes
                 CSettings.SetIntValue(mComboBoxProgressType.Name, (int)((CItemProgress)mComboBoxProgressType.SelectedItem).pType);
-                CSettings.SetIntValue(CSettings.ZOOM_NAME, (int)((CItemZoom)mComboBoxZoom.SelectedItem).pVal);
+                CSettings.SetIntValue(CSettings.ZOOM_NAME, ((CItemZoom)mComboBoxZoom.SelectedItem).pVal);
                 // The check boxes are stored as 1 or 0, which GetBoolValue reads back.
                 CSettings.SetIntValue(mCheckBoxAnim.Name, mCheckBoxAnim.IsChecked == true ? 1 : 0);
                 CSettings.SetIntValue(mCheckBoxShadows.Name, mCheckBoxShadows.IsChecked == true ? 1 : 0);

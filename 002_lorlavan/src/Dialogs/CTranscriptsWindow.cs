@@ -104,16 +104,16 @@ namespace lorlavan.src.Dialogs
             file = file + ".xml";
             file = file.Replace("Transcripts.", "Transcripts\\");
             file = file.Replace(' ', '_');
-            CStundenDescriber sInfo = new CStundenDescriber(file);
+            CStundenDescriber describer = new CStundenDescriber(file);
 
             // For an invalid description nothing opens, and the list stays open.
-            if (sInfo.IsValid())
+            if (describer.IsValid())
             {
-                CInfoPanel pan = new CInfoPanel();
-                pan.InitUserResults();
+                CInfoPanel infoPanel = new CInfoPanel();
+                infoPanel.InitUserResults();
 
                 CMainWindow window = new CMainWindow();
-                window.InitLesson(sInfo, pan, null);
+                window.InitLesson(describer, infoPanel, null);
                 window.Show();
                 // The list closes only after the new main window is shown.
                 this.Close();
