@@ -26,11 +26,11 @@ namespace lorlavan.src.Engine
 		public static CultureInfo SetThreadCulture(string culture)
 		{
             // Throws CultureNotFoundException for a name the system does not know.
-            CultureInfo myCI = new CultureInfo(culture);
+            CultureInfo cultureInfo = new CultureInfo(culture);
 			
-            CCulture.SetThreadCulture(myCI);
+            CCulture.SetThreadCulture(cultureInfo);
 
-			return myCI;
+			return cultureInfo;
 		}
 		
         /// <summary>

@@ -12,7 +12,7 @@ namespace lorlavan.src.Engine
     public class CLessonController4 : CLessonController
     {
         protected CLessonDescription mLessonDescription;
-        protected CLessonText mTextLessonDescription;
+        protected CLessonText mLessonText;
         protected Stack<int> mProgressStack = new Stack<int>();
         protected Stack<bool> mEasyToHard = new Stack<bool>();
         protected int mCurrentRepetition, mTest;
@@ -43,7 +43,7 @@ namespace lorlavan.src.Engine
             scrollableText.mWinFormsRTB1.mWinFormsRTB.KeyDown += OnKeyDown;
             mScrollableText = scrollableText;
             mLessonDescription = lessonDescription;
-            mTextLessonDescription = new CLessonText(lessonDescription.pContent, 0);
+            mLessonText = new CLessonText(lessonDescription.pContent, 0);
             mProgressBar = progressbar;
             mShowCursor = lessonDescription.GetParam("cursor") == "1";
             mMaxTimeTimer.Interval = Math.Max(1, lessonDescription.pTimeout) * 1000;

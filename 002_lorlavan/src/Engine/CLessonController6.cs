@@ -40,34 +40,34 @@ namespace lorlavan.src.Engine
         /// </summary>
         protected override void PrepareTemplateText()
         {
-            int size = mTextLessonDescription.MAX_REPETITION - mErrors.Count;
+            int size = mLessonText.MAX_REPETITION - mErrors.Count;
 
             // change cursor only if there is Easy to Hard sequence
             if (mShowCursor && size >= 10)
             {
                 size = mErrors.Count;     // this hack gets strait order
 
-                float intWeight = CLessonHelper.GetDifficulty(mLessonDescription);
+                float difficulty = CLessonHelper.GetDifficulty(mLessonDescription);
 
-                for (int i = size; i < mTextLessonDescription.MAX_REPETITION; i++)
+                for (int i = size; i < mLessonText.MAX_REPETITION; i++)
                 {
                     // The prefix end depends on difficulty. Below 5 it is 0. From 5 up to under 6
                     // it stays DOG_YEAR. From 6 up it is DOG_YEAR / 2.
                     int end = CLessonHelper.DOG_YEAR;
 
-                    intWeight = CLessonHelper.GetDifficulty(mLessonDescription);
+                    difficulty = CLessonHelper.GetDifficulty(mLessonDescription);
 
-                    if (intWeight < 5)
+                    if (difficulty < 5)
                         end = 0;
 
-                    if (intWeight >= 6.0)
+                    if (difficulty >= 6.0)
                         end = CLessonHelper.DOG_YEAR / 2;
 
-                    int position = CLessonHelper.BinSearch(mTextLessonDescription.GetWordPosition(end), mText);
+                    int position = CLessonHelper.BinSearch(mLessonText.GetWordPosition(end), mText);
 
-                    string sloveso = mText.Substring(0, position);
+                    string prefix = mText.Substring(0, position);
 
-                    mText = mText.Insert(0, sloveso);
+                    mText = mText.Insert(0, prefix);
 
                     // Stops early once the text holds exactly DOG_YEAR spaces, so further slots
                     // are left unfilled.

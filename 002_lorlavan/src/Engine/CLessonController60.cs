@@ -103,8 +103,7 @@ namespace lorlavan.src.Engine
             }
 
 
-            //it's a special one, no way around
-            (mLessonDescription as CLessonDescription60).SetPanel();
+            mLessonDescription.SetPanel();
         }
 
         //overriden
@@ -119,7 +118,7 @@ namespace lorlavan.src.Engine
         protected override void PrepareParamters()
         {
             // A part not listed here keeps the settings of the previous part.
-            switch ((mLessonDescription as CLessonDescription60).pLessonPart)
+            switch (mLessonDescription.pLessonPart)
             {
                 case CLessonDescription60.ELessonPart.emot:
                 case CLessonDescription60.ELessonPart.strong:

@@ -30,7 +30,7 @@ namespace lorlavan.src.Engine
         {
             // Splits the text into WORD units. The blind flag is true only for the BLIND_TEXT
             // exercise.
-            this.mTemplateText = new CTemplate(this.LoadText(mLessonDescription.mExerciseFile, LorlaVan.mLanguage.Code), null, CTemplate.ETemplateUnitType.WORD, this.mAlphabet, this.mNumOfPass,0.0, (LorlaVan.mCurrentExercise == (int)Utils.EXERCISE.BLIND_TEXT) ? true : false, false);
+            this.mTemplateText = new CTemplate(this.LoadText(mLessonDescription.mExerciseFile, LorlaVan.mLanguage.Code), null, CTemplate.ETemplateUnitType.WORD, this.mAlphabet, this.mNumOfPass,0.0, LorlaVan.mCurrentExercise == (int)Utils.EXERCISE.BLIND_TEXT, false);
         }
 
         protected override void ShowResult()

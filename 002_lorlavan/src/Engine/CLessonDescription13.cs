@@ -10,9 +10,8 @@ namespace lorlavan.src.Engine {
     /// </summary> 
     public class CLessonDescription13 : CLessonDescription {
         public CLessonDescription13(string content, CInfoPanel infoPanel, int type) {
-            // Fixed size, not taken from lesson constants as in the other descriptions.
-            this.mWidth = 600;
-            this.mHeight = 400;
+            this.mWidth = CLesson13.LESSON_WIDTH;
+            this.mHeight = CLesson13.LESSON_HEIGHT;
 
             this.mAttempts = new List<CAttempt>();
             this.mInfoPanel = new CInfoPanel();

@@ -67,15 +67,15 @@ namespace lorlavan.src.Engine {
                 return db.GetWorst(this.mCharsToLearn);
             }
 
-            string w = db.GetWorstWord(this.mCharsToLearn);
+            string worstWord = db.GetWorstWord(this.mCharsToLearn);
 
             // The single worst word is preferred; the GetWorst list is used only when there is
             // none.
-            if (w == null) {
+            if (worstWord == null) {
                 return db.GetWorst(this.mCharsToLearn);
             } else {
                 var ret = new List<string>();
-                ret.Add(w);
+                ret.Add(worstWord);
                 return ret;
             }
         }

@@ -74,13 +74,13 @@ namespace lorlavan.src.Engine
                 // ';' or '=' inside, e.g. "attempts=3; errors=2" gives "attempts=3" and
                 // "errors=2".
                 string pattern = @"\w[^;=]*=[^;=]*\w"; //allow for space before= and after =
-                MatchCollection MC = Regex.Matches(paramline, pattern);
+                MatchCollection matches = Regex.Matches(paramline, pattern);
 
 
-                for (int i = 0; i < MC.Count; i++)
+                for (int i = 0; i < matches.Count; i++)
                 {
                     // Lowercased so names and values match regardless of case.
-                    string paramLine = MC[i].Value.ToLower().Trim();
+                    string paramLine = matches[i].Value.ToLower().Trim();
                     // The pattern allows exactly one '=', so Split always yields two parts.
                     string[] nameValue = paramLine.Split('=');
                     string name = nameValue[0];
@@ -113,11 +113,11 @@ namespace lorlavan.src.Engine
             try
             {
                 string pattern = @"\w[^;=]*=[^;=]*\w"; //allow for space before= and after =
-                MatchCollection MC = Regex.Matches(paramline, pattern);
+                MatchCollection matches = Regex.Matches(paramline, pattern);
 
-                for (int i = 0; i < MC.Count; i++)
+                for (int i = 0; i < matches.Count; i++)
                 {
-                    string paramLine = MC[i].Value.ToLower().Trim();
+                    string paramLine = matches[i].Value.ToLower().Trim();
                     string[] nameValue = paramLine.Split('=');
                     string name = nameValue[0];
                     string value = nameValue[1];

@@ -20,10 +20,10 @@ namespace lorlavan.src.Engine
         /// <summary>
         /// Start of the word with the given index; the text's length past the last word.
         /// </summary>
-        public int GetWordPosition(int word)
+        public int GetWordPosition(int wordIndex)
         {
             List<CWord> words = CWord.CreateWordList(mText);
-            return word < words.Count ? words[word].pPosStart : mText.Length;
+            return wordIndex < words.Count ? words[wordIndex].pPosStart : mText.Length;
         }
     }
 }

@@ -36,29 +36,29 @@ namespace lorlavan.src.Engine {
 
             int posStart, posEnd;
             // '\r' is not a separator, so with "\r\n" line ends a word keeps its trailing '\r'.
-            string[] textArray = text.Split(' ', '\t', '\n');
+            string[] pieces = text.Split(' ', '\t', '\n');
 
             posStart = 0;
             posEnd = 0;
 
-            for (int i = 0; i < textArray.Length; i++) {
-                var str = textArray[i];
+            for (int i = 0; i < pieces.Length; i++) {
+                var piece = pieces[i];
                 posEnd = posStart;
 
                 // Empty pieces from repeated separators add no offset. Positions match the text
                 // only when words are separated by exactly one character.
-                if (str.Trim().Length == 0) {
+                if (piece.Trim().Length == 0) {
                     continue;
                 }
 
                 if (i > 0) {
                     posEnd += posEnd == 0 ? 0 : 1;
                 }
-                posEnd += str.Length;
+                posEnd += piece.Length;
 
                 // Example: "ab cd" gives "ab" (0,2) and "cd" (3,5). The end is one past the last
                 // character.
-                wordList.Add(new CWord(str,
+                wordList.Add(new CWord(piece,
                                        posStart + i == 0 ? posStart : posStart + 1,
                                        posEnd));
                 posStart = posEnd;
