@@ -25,10 +25,10 @@ namespace lorlavan
 
             string logFile = GetLoggerPath("BrinenixZavyuka.log", EvenLogger.GetUserDirectory());
 
-            LogTextWriter dumpWriter1 = new LogTextWriter(logFile);
+            LogTextWriter logWriter = new LogTextWriter(logFile);
 
             EvenLogger.VerboseLevel = 2;
-            EvenLogger.InitializeLog(dumpWriter1);
+            EvenLogger.InitializeLog(logWriter);
             LogOSVersion();
             LogMemory();
         }        

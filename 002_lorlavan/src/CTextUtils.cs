@@ -31,20 +31,19 @@ namespace lorlavan.src
 
             // Every character is measured. A character missing from the glyph map takes glyph 0,
             // the font's missing-character glyph.
-            int x = s.Length;
             int count = 0;
-            ushort[] wIndexes = new ushort[x];
+            ushort[] glyphIndexes = new ushort[s.Length];
             
             foreach (char c in s)
             {
-                glyphTypeface.CharacterToGlyphMap.TryGetValue(c, out wIndexes[count++]);
+                glyphTypeface.CharacterToGlyphMap.TryGetValue(c, out glyphIndexes[count++]);
             }
 
             int[] advance = new int[count];
 
             for (int i = 0; i < count; ++i)
             {
-                advance[i] = (int)(Math.Round(glyphTypeface.AdvanceWidths[wIndexes[i]] * scaleFactor));
+                advance[i] = (int)(Math.Round(glyphTypeface.AdvanceWidths[glyphIndexes[i]] * scaleFactor));
             }
 
             double width = 0;
@@ -186,53 +185,51 @@ namespace lorlavan.src
             // Null text counts as 0 keystrokes.
             if (text == null) return 0;
 
-            var str = text;
-
             var res = 0.0;
             var markCounter = 0;
             var header = string.Empty;
 
             // select only 1 sentence
             var offset = 0;
-            var compareHelper = str.ToUpper();
+            var compareHelper = text.ToUpper();
             var textoffset = string.Empty;
 
             // Reads up to four adjacent 3-character groups, at positions 0-2, 3-5, 6-8 and 9-11.
             // The first group that is not a marker ends the scan.
             for (int i = 0; i < 4; i++)
             {
-                var tmp = string.Empty;
-                var tmpText = string.Empty;
+                var group = string.Empty;
+                var upperGroup = string.Empty;
 
                 for (int l = 0; l < 3; l++)
                 {
                     int j = i * 3 + l;
 
-                    if (j >= str.Length)
+                    if (j >= text.Length)
                         break;
 
-                    tmp += str[j];
-                    tmpText += compareHelper[j];
+                    group += text[j];
+                    upperGroup += compareHelper[j];
                 }
 
                 offset = i * 3 + 1; // corection to left 
 
-                if (tmp == CGlobDefs.MARK_NBPS && tmpText == CGlobDefs.MARK_NBPS)
+                if (group == CGlobDefs.MARK_NBPS && upperGroup == CGlobDefs.MARK_NBPS)
                 {
                     markCounter = markCounter + 1;
                     header = header + CGlobDefs.SUPER_REPSPACE_IN_STATISTIC;		// added to count
                 }
-                else if (tmp == CGlobDefs.MARK_NBPS_NOSPACE && tmpText == CGlobDefs.MARK_NBPS_NOSPACE)
+                else if (group == CGlobDefs.MARK_NBPS_NOSPACE && upperGroup == CGlobDefs.MARK_NBPS_NOSPACE)
                 {
                     markCounter = markCounter + 1;
                     header = header + CGlobDefs.SUPER_REPNOSPACE_IN_STATISTIC;		// added to count
                 }
-                else if (tmp == CGlobDefs.MARK_NEWLINE && tmpText == CGlobDefs.MARK_NEWLINE)
+                else if (group == CGlobDefs.MARK_NEWLINE && upperGroup == CGlobDefs.MARK_NEWLINE)
                 {
                     markCounter = markCounter + 1;
                     header = header + CGlobDefs.SUPER_REPNEWLINE_IN_STATISTIC;		// added to count
                 }
-                else if (tmp == CGlobDefs.MARK_NEWLINE2 && tmpText == CGlobDefs.MARK_NEWLINE2)
+                else if (group == CGlobDefs.MARK_NEWLINE2 && upperGroup == CGlobDefs.MARK_NEWLINE2)
                 {
                     markCounter = markCounter + 1;
                     header = header + CGlobDefs.SUPER_REPNEWLINE_IN_STATISTIC;		// added to count
@@ -324,16 +321,16 @@ namespace lorlavan.src
                 text = text.Replace("  ", " ");
             }
 
-            var tmp = text.Split(' ');
+            var words = text.Split(' ');
             var newtext = new StringBuilder();
 
             int counter = 0;
 
-            for (int i = 0; i < tmp.Length; i++)
+            for (int i = 0; i < words.Length; i++)
             {
-                newtext.Append(tmp[i]);
+                newtext.Append(words[i]);
 
-                counter = counter + tmp[i].Length + 1;
+                counter = counter + words[i].Length + 1;
                 if (counter >= 50)
                 {
                     newtext.Append(CGlobDefs.MARK_NEWLINE2 + SPACE);
@@ -358,15 +355,15 @@ namespace lorlavan.src
             text = text.Replace("\r", CGlobDefs.MARK_NBPS);
             text = text.Replace("\n", CGlobDefs.MARK_NBPS);
 
-            var tmp = text.Split(new string[] { CGlobDefs.MARK_NBPS }, 2, StringSplitOptions.RemoveEmptyEntries);
+            var parts = text.Split(new string[] { CGlobDefs.MARK_NBPS }, 2, StringSplitOptions.RemoveEmptyEntries);
 
-            if (tmp.Length == 1)
+            if (parts.Length == 1)
             {
                 return text;
             }
             else
             {
-                return tmp[0] + CGlobDefs.SUPER_REPSPACE_IN_STATISTIC + tmp[1];
+                return parts[0] + CGlobDefs.SUPER_REPSPACE_IN_STATISTIC + parts[1];
             }
         }
     }

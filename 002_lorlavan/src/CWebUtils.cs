@@ -14,8 +14,8 @@ namespace lorlavan.src
         {           
             try
             {
-                CBrowserWindow wb = new CBrowserWindow() { ShowInTaskbar = false, Owner = ownerWindow };
-                wb.Show(url);
+                CBrowserWindow browserWindow = new CBrowserWindow() { ShowInTaskbar = false, Owner = ownerWindow };
+                browserWindow.Show(url);
             }
             catch (Exception e)
             {

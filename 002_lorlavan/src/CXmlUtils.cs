@@ -20,7 +20,7 @@ namespace lorlavan.src
         {
             XmlSerializer serializer = new XmlSerializer(typeof(T));
 
-            var objT = default(T);
+            var result = default(T);
 
             try
             {     
@@ -29,7 +29,7 @@ namespace lorlavan.src
 
                 var reader = XmlReader.Create(new StringReader(xml), new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null });
 
-                objT = (T)serializer.Deserialize(reader);
+                result = (T)serializer.Deserialize(reader);
 
                 xmlStream.Dispose();
             }
@@ -37,7 +37,7 @@ namespace lorlavan.src
             {
             }
 
-            return objT;
+            return result;
         }
         /// <summary>
         /// Unlike Deserialize, exceptions from the serializer reach the caller here.
@@ -47,12 +47,12 @@ namespace lorlavan.src
             string xml = string.Empty;
             XmlSerializer serializer = new XmlSerializer(typeof(T));
 
-            using (var sww = new StringWriter())
+            using (var stringWriter = new StringWriter())
             {
-                using (XmlWriter writer = XmlWriter.Create(sww))
+                using (XmlWriter writer = XmlWriter.Create(stringWriter))
                 {
                     serializer.Serialize(writer, obj);
-                    xml = sww.ToString();
+                    xml = stringWriter.ToString();
                 }
             }
 

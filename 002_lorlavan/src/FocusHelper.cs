@@ -28,9 +28,9 @@ namespace lorlavan.src
 
             // Otherwise put it on a queue
             // to set focus when the dispatcher gets to it.
-            ThreadPool.QueueUserWorkItem(foo =>
+            ThreadPool.QueueUserWorkItem(state =>
             {
-                UIElement elem = (UIElement)foo;
+                UIElement elem = (UIElement)state;
                 // The pool thread cannot touch the element, so focusing is sent back to the
                 // element's own dispatcher.
                 elem.Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle,

@@ -18,8 +18,7 @@ namespace Bootstrap
 		{
 			// Register is called from both Program's static constructor and Main, so this flag
 			// makes sure the handler is attached only once.
-			bool flag = !EmbeddedAssemblyResolver.registered;
-			if (flag)
+			if (!EmbeddedAssemblyResolver.registered)
 			{
 				EmbeddedAssemblyResolver.registered = true;
 				// No reference is stored because the event subscription keeps the instance alive.
@@ -30,8 +29,7 @@ namespace Bootstrap
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public EmbeddedAssemblyResolver()
 		{
-			AppDomain currentDomain = AppDomain.CurrentDomain;
-			currentDomain.AssemblyResolve += this.OnAssemblyResolve;
+			AppDomain.CurrentDomain.AssemblyResolve += this.OnAssemblyResolve;
 		}
 
 		static EmbeddedAssemblyResolver()
@@ -42,15 +40,13 @@ namespace Bootstrap
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private Assembly OnAssemblyResolve(object sender, ResolveEventArgs args)
 		{
-			bool flag = this.loadedAssemblies == null;
-			if (flag)
+			if (this.loadedAssemblies == null)
 			{
 				this.loadedAssemblies = new Hashtable();
 			}
 			// Only the part before the first comma is compared, so requests that differ only in
 			// version, culture or key token share one cache entry.
-			bool flag2 = this.loadedAssemblies[this.GetShortName(args.Name.Trim())] == null;
-			if (flag2)
+			if (this.loadedAssemblies[this.GetShortName(args.Name.Trim())] == null)
 			{
 				try
 				{
@@ -64,8 +60,7 @@ namespace Bootstrap
 					Stream manifestResourceStream = typeof(EmbeddedAssemblyResolver).Assembly.GetManifestResourceStream(str);
 					// When no resource matches, the cache is left unchanged and the method returns
 					// null.
-					bool flag3 = manifestResourceStream != null;
-					if (flag3)
+					if (manifestResourceStream != null)
 					{
 						try
 						{
@@ -90,37 +85,35 @@ namespace Bootstrap
 				{
 				}
 			}
-			string text = "";
-			string text2 = "";
-			Assembly assembly2 = null;
+			string requestedName = "";
+			string shortName = "";
+			Assembly resolved = null;
 			try
 			{
-				text = args.Name.Trim();
-				text2 = this.GetShortName(text);
+				requestedName = args.Name.Trim();
+				shortName = this.GetShortName(requestedName);
 				// A null return tells the runtime that this handler could not resolve the request.
-				bool flag4 = this.loadedAssemblies[text2] != null;
-				if (flag4)
+				if (this.loadedAssemblies[shortName] != null)
 				{
-					assembly2 = (Assembly)this.loadedAssemblies[text2];
+					resolved = (Assembly)this.loadedAssemblies[shortName];
 				}
 			}
 			catch
 			{
 			}
-			return assembly2;
+			return resolved;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private string GetShortName(string fullName)
 		{
-			string text = fullName.Trim();
-			int num = text.IndexOf(',');
-			bool flag = num >= 0;
-			if (flag)
+			string shortName = fullName.Trim();
+			int commaIndex = shortName.IndexOf(',');
+			if (commaIndex >= 0)
 			{
-				text = text.Substring(0, num);
+				shortName = shortName.Substring(0, commaIndex);
 			}
-			return text;
+			return shortName;
 		}
 
 		private Hashtable loadedAssemblies;
