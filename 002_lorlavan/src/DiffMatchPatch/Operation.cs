@@ -1,4 +1,4 @@
-namespace DiffMatchPatch2
+namespace DiffMatchPatch
 {
 	/// <summary>
 	/// This is the kind of edit in a diff, where EQUAL marks text shared by both sides.
